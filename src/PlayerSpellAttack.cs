@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PlayerSpellAttack : MonoBehaviour {
+	void Awake () {
+	}
+
+}

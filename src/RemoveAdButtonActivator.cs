@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the remove-ads button only while ad-free mode is not yet unlocked.
+/// </summary>
+public class RemoveAdButtonActivator : MonoBehaviour
+{
+    void Awake()
+    {
+        Debug.Log("RemoveAdButtonActivator");
+        // Deactivating here means OnEnable has not run yet and the purchase event is not
+        // subscribed; something else must activate the button.
+        gameObject.SetActive(false);
+        if (SaveData.GetBool("HasUnlockedADFreeMode", false) == true)
+        {
+            // Already purchased, so the button is removed for good.
+            Destroy(gameObject);
+        }
+    }
+    void OnEnable()
+    {
+        IAPManager.OnPurchaseAdFreeMode += DisableButton;
+    }
+
+    void OnDisable()
+    {
+        IAPManager.OnPurchaseAdFreeMode -= DisableButton;
+    }
+
+    void DisableButton()
+    {
+        // Removes the button once the purchase completes.
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class SpellAttackHit : MonoBehaviour {
+	public float attackStrength;
+	public GameObject fx;
+
+	/// <summary>
+	/// A layer index compared with the collider's layer, not a bit mask.
+	/// </summary>
+	LayerMask _enemyAndObectMask = (int)LayerMask.NameToLayer("EnemiesAndObjects");
+	
+	void OnTriggerEnter2D(Collider2D col) {
+		if (col.gameObject.layer == _enemyAndObectMask) {
+			col.gameObject.SendMessage("MsgGetHitByPlayerSpell", attackStrength, SendMessageOptions.DontRequireReceiver);
+			UnitySingleton<PoolManager>.Instance.Instantiate("SpellEnemyHit", col.transform.position, Quaternion.identity);
+			// The projectile is destroyed on its first enemy, so each spell damages one target.
+			Destroy(gameObject);
+		}	
+	}
+}

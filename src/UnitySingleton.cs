@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class UnitySingleton<T> : MonoBehaviour  where T: MonoBehaviour {
+	private static T _instance;
+	
+	public static T Instance {  
+		get {  
+			// Looks up an existing scene instance first and only creates a new container object
+			// when none exists.
+			if (_instance == null) {  
+				_instance = (T)FindObjectOfType(typeof(T));
+    
+				if (_instance == null) {  
+					GameObject obj = new GameObject();  
+					obj.name = typeof(T) + "Container";
+					_instance = (T)obj.AddComponent(typeof(T));  
+				}  
+			}
+			return _instance;
+		}  
+	}  
+}

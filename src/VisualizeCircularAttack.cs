@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class VisualizeCircularAttack : EnemyVisualAttackDebug
+{
+	private float radius
+	{
+		get 
+		{
+			return range; 
+		}
+	}
+
+	void Awake()
+	{
+		// Halves the alpha, e.g. 0.4 becomes 0.2. The default alpha of 0 stays 0.
+		_defaultColor *= new Color(1, 1, 1, 0.5f);
+	}
+
+	public override void UseHitPlanesForDebug()
+	{
+		if(GetComponent<SphereCollider>())
+		{
+			// Removes the primitive's 3D collider so the debug sphere takes no part in physics.
+			Destroy(gameObject.GetComponent<SphereCollider>());
+		}
+		
+		gameObject.name = "HitArea";
+		Shader tr = Shader.Find("Sprites/Default");
+		gameObject.renderer.material = new Material(tr);	
+		gameObject.renderer.material.color = _defaultColor;
+		gameObject.transform.parent = parentTransform.FindChild("_Sprites");
+		
+		SetHitPlanePosition();
+	}
+
+	void SetHitPlanePosition()
+	{
+		gameObject.transform.localPosition = Vector3.zero;
+	}
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// Website link button, active only in options; it deactivates itself at start after the handler is
+/// registered.
+/// </summary>
+public class WebPageLink : MonoBehaviour
+{
+	private void Start()
+	{
+		IUIObject component = base.GetComponent(typeof(IUIObject)) as IUIObject;
+		component.AddInputDelegate(new EZInputDelegate(this.ConfigureControlsDelegate));
+		base.gameObject.SetActive(false);
+	}
+
+	private void ConfigureControlsDelegate(ref POINTER_INFO ptr)
+	{
+		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && GuiManagerMainMenu.Instance.menuState == GuiManagerMainMenu.MenuState.Options)
+		{
+			MainMenuManager.Instance.CallWebSite();
+			if (MainMenuManager.Instance.sfxButton != null)
+			{
+				AudioManager.Instance.PlayOneShot(MainMenuManager.Instance.sfxButton, 1f);
+			}
+		}
+	}
+}
