@@ -15,8 +15,8 @@ public class AchievementButtonControl : MonoBehaviour
 	
 	void AchievementDelegate( ref POINTER_INFO ptr )
 	{
-        // Only acts from the main menu state, so taps during other panels are ignored.
-        if( ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && UnitySingleton<GuiManagerMainMenu>.Instance.menuState == GuiManagerMainMenu.MenuState.MainMenu) 
+        // Only acts from the opening state, so taps during other panels are ignored.
+        if( ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && UnitySingleton<GuiManagerMainMenu>.Instance.menuState == GuiManagerMainMenu.MenuState.Opening) 
         {
         	UnitySingleton<MainMenuManager>.Instance.CallAchievementPanel();
         	

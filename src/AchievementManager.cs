@@ -46,11 +46,9 @@ public class AchievementManager : MonoBehaviour {
 		int starCount = 0;
 
 
-		// Each pass reads the same key, so the star count reaches 3 only when that one flag is
-		// set.
 		for (int i = 0; i < 3; i++) {
 
-			if(SaveData.GetBool(GameManager.Instance.levelName.ToString() + "Achieved_0_StopwatchCount"))
+			if(SaveData.GetBool(GameManager.Instance.levelName.ToString() + "Achieved_" + i + "_StopwatchCount"))
 			{
 				starCount++;
 			}
@@ -309,7 +307,7 @@ public class AchievementManager : MonoBehaviour {
 			int starCount = 0;
 			for (int i = 0; i < 3; i++)
 			{
-				if (SaveData.GetBool(GameManager.Instance.levelName.ToString() + "Achieved_0_StopwatchCount"))
+				if (SaveData.GetBool(GameManager.Instance.levelName.ToString() + "Achieved_" + i + "_StopwatchCount"))
 				{
 					starCount++;
 				}

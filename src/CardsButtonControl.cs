@@ -10,9 +10,9 @@ public class CardsButtonControl : MonoBehaviour
 	
 	void CardsDelegate( ref POINTER_INFO ptr )
 	{
-        // Opens card selection only from the main menu state, with the button sound when one is
+        // Opens card selection only from the opening state, with the button sound when one is
         // set.
-        if( ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && UnitySingleton<GuiManagerMainMenu>.Instance.menuState == GuiManagerMainMenu.MenuState.MainMenu) 
+        if( ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && UnitySingleton<GuiManagerMainMenu>.Instance.menuState == GuiManagerMainMenu.MenuState.Opening) 
         {
         	UnitySingleton<GuiManagerMainMenu>.Instance.CallCardSelectionPanel();
         	

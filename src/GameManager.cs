@@ -27,13 +27,13 @@ public class GameManager : UnitySingleton<GameManager>
 
 	private string _nextLevelName;
 
-	private int _lifeCount,
-		_defaultLifeCount;
+	private int _lifeCount = 3,
+		_defaultLifeCount = 3;
 
 	private bool _extraLife, _extraOneTimeLife, _usedExtraOneTimeLife;
 
 	private int _manaCount,
-		_defaultManaCount;
+		_defaultManaCount = 3;
 
 	private bool _extraMana;
 
@@ -42,7 +42,7 @@ public class GameManager : UnitySingleton<GameManager>
 	private float _durationBeforeLoadTheLevel = 0.5f,
 		_durationForResetGame = 2f;
 
-	private VillagerState[] _villagers;
+	private VillagerState[] _villagers = { new VillagerState(), new VillagerState(), new VillagerState() };
 
 	private bool _godMode = false;
 

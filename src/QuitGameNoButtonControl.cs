@@ -33,7 +33,7 @@ public class QuitGameNoButtonControl : MonoBehaviour
             GuiManagerMainMenu.Instance.OnPressBackButton();
             if (MainMenuManager.Instance.sfxButton != null)
             {
-                AudioManager.Instance.PlayOneShot(MainMenuManager.Instance.sfxButton);
+                AudioManager.Instance.PlayOneShot(MainMenuManager.Instance.sfxButton, 1.0f);
             }   
         }
     }

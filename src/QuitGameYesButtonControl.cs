@@ -20,7 +20,7 @@ public class QuitGameYesButtonControl : MonoBehaviour
             MainMenuManager.Instance.QuitGame();
             if (MainMenuManager.Instance.sfxButton != null)
             {
-                AudioManager.Instance.PlayOneShot(MainMenuManager.Instance.sfxButton);
+                AudioManager.Instance.PlayOneShot(MainMenuManager.Instance.sfxButton, 1.0f);
             }   
         }
     }

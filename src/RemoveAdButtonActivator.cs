@@ -8,9 +8,6 @@ public class RemoveAdButtonActivator : MonoBehaviour
     void Awake()
     {
         Debug.Log("RemoveAdButtonActivator");
-        // Deactivating here means OnEnable has not run yet and the purchase event is not
-        // subscribed; something else must activate the button.
-        gameObject.SetActive(false);
         if (SaveData.GetBool("HasUnlockedADFreeMode", false) == true)
         {
             // Already purchased, so the button is removed for good.

@@ -19,7 +19,7 @@ public class RemoveAdButtonControl : MonoBehaviour
             GuiManagerMainMenu.Instance.CallRemoveAdPanel();
             if (MainMenuManager.Instance.sfxButton != null)
             {
-                AudioManager.Instance.PlayOneShot(MainMenuManager.Instance.sfxButton);
+                AudioManager.Instance.PlayOneShot(MainMenuManager.Instance.sfxButton, 1.0f);
             }   
         }
     }

@@ -18,8 +18,7 @@ public class RemoveAdText : MonoBehaviour
     void OnEnable()
     {
         IAPManager.OnPurchaseAdFreeMode += SuccessText;
-        // This removes instead of adds, so the inventory-failed handler is never subscribed here.
-        Prime31.GoogleIABManager.queryInventoryFailedEvent -= QueryInventoryFailedEvent;
+        Prime31.GoogleIABManager.queryInventoryFailedEvent += QueryInventoryFailedEvent;
         // A failed purchase or a user cancel both arrive here and show the same failure text.
         Prime31.GoogleIABManager.purchaseFailedEvent += PurchaseFailedEvent;
     }

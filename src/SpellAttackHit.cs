@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class SpellAttackHit : MonoBehaviour {
-	public float attackStrength;
+	public int attackStrength;
 	public GameObject fx;
 
 	/// <summary>

@@ -30,10 +30,9 @@ public class SpriteFade : MonoBehaviour {
 			yield return null;
 		}
 		if(useExactEnd){
-			// The color of the last sprite is written to all of them, so their RGB values become
-			// the same.
-			col.a = targetAlpha;
 			for(int i = 0; i < sprites.Length; i++){
+				col = sprites[i].color;
+				col.a = targetAlpha;
 				sprites[i].color = col;
 			}
 		}

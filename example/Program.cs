@@ -1,0 +1,57 @@
+// The start: does the Unity player's part (loads StartUp, builds each scene the game asks for, steps frames, feeds input).
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+public static class Program {
+	public static int Main(string[] args) {
+		if (Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") == null)
+			Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", "game.prefs");
+		EngineHost.onSceneLoading = name => Console.WriteLine("[scene] " + name);
+		Scenes.Install();
+		EngineHost.LoadScene("StartUp");
+		bool any = false;
+		if (Console.IsInputRedirected) {
+			string line;
+			while (!EngineHost.quitRequested && (line = Console.ReadLine()) != null) {
+				if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
+				any = true;
+				Console.WriteLine("> " + line.Trim());
+				Command(line.Trim().Split(' '));
+			}
+		}
+		if (!any) Wait(5f);
+		if (!EngineHost.quitRequested) EngineHost.Quit();
+		Console.WriteLine("[saved] " + Environment.GetEnvironmentVariable("PLAYERPREFS_FILE"));
+		foreach (string line in File.ReadAllLines(Environment.GetEnvironmentVariable("PLAYERPREFS_FILE")))
+			Console.WriteLine("  " + line.Replace('\t', ' '));
+		return 0;
+	}
+
+	// One input line: wait SECONDS | load SCENE | tap OBJECT | button NAME | axis NAME VALUE | quit
+	public static void Command(string[] w) {
+		switch (w[0]) {
+			case "wait": Wait(Num(w[1])); break;
+			case "load": EngineHost.LoadScene(w[1]); break;
+			case "tap": Tap(w[1]); break;
+			case "button": EngineHost.PressButton(w[1]); Wait(EngineHost.frameTime * 2); break;
+			case "axis": EngineHost.SetAxis(w[1], Num(w[2])); break;
+			case "quit": EngineHost.Quit(); break;
+			default: Console.WriteLine("unknown command: " + w[0]); break;
+		}
+	}
+
+	public static void Wait(float seconds) {
+		for (float t = 0; t < seconds && !EngineHost.quitRequested; t += EngineHost.frameTime) EngineHost.Step();
+	}
+
+	static void Tap(string name) {
+		GameObject go = GameObject.Find(name);
+		if (go == null) { Console.WriteLine("no object " + name); return; }
+		EngineHost.Tap(go);
+		Wait(EngineHost.frameTime * 2);
+	}
+
+	static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+}

@@ -1,0 +1,66 @@
+// Host side of the stand-ins for EZ GUI, Prime31, GameAnalytics and the Android bridge: what tests and the start drive and read.
+using System.Collections.Generic;
+using Prime31;
+
+namespace UnityEngine {
+	public static partial class EngineHost {
+		public static readonly List<string> androidCalls = new List<string>();
+		// Prime31 calls, e.g. "GoogleIAB.purchaseProduct(sku)", "PlayGameServices.unlockAchievement(id)".
+		public static readonly List<string> pluginCalls = new List<string>();
+		// GameAnalytics events as given, e.g. "[World1_01] Design Player:Death".
+		public static readonly List<string> analyticsEvents = new List<string>();
+		internal static readonly HashSet<string> paidLevels = new HashSet<string>();
+		internal static readonly List<GooglePurchase> ownedPurchases = new List<GooglePurchase>();
+		internal static bool purchaseArmed, gameServicesSignedIn;
+
+		// Taps a control as a finger would: PRESS, then TAP, through its IUIObject. Ignored (false)
+		// on an inactive object or while UIManager.instance blocks input.
+		public static bool Tap(GameObject go) {
+			IUIObject control = (IUIObject)go.GetComponent(typeof(IUIObject));
+			if (!go.activeInHierarchy || UIManager.instance != null && UIManager.instance.blockInput) return false;
+			POINTER_INFO ptr = new POINTER_INFO();
+			ptr.hitInfo.point = go.transform.position;
+			ptr.evt = POINTER_INFO.INPUT_EVENT.PRESS;
+			ptr.active = true;
+			control.OnInput(ptr);
+			ptr.evt = POINTER_INFO.INPUT_EVENT.TAP;
+			ptr.active = false;
+			control.OnInput(ptr);
+			return true;
+		}
+
+		// Whether the panel's last transition was a bring-in.
+		public static bool IsBroughtIn(GameObject panel) {
+			return panel.GetComponent<UIPanel>().broughtIn;
+		}
+
+		public static void MarkLevelPaid(string level) {
+			paidLevels.Add(level);
+		}
+
+		public static void NextPurchaseSucceeds() {
+			purchaseArmed = true;
+		}
+
+		// A purchase that GoogleIAB.queryInventory will report (with its sku details).
+		public static void AddOwnedPurchase(string packageName, string productId, GooglePurchase.GooglePurchaseState state) {
+			ownedPurchases.Add(new GooglePurchase { packageName = packageName, productId = productId, purchaseState = state });
+		}
+
+		public static void SignInGameServices() {
+			gameServicesSignedIn = true;
+		}
+
+		// Back to a fresh device: no calls, no events, nothing paid, owned or signed in.
+		public static void ResetServices() {
+			androidCalls.Clear();
+			pluginCalls.Clear();
+			analyticsEvents.Clear();
+			paidLevels.Clear();
+			ownedPurchases.Clear();
+			purchaseArmed = gameServicesSignedIn = false;
+			GA_Queue.pending.Clear();
+			GA_Queue.area = null;
+		}
+	}
+}
