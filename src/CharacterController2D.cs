@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// Movement settings: the controller's defaults, or a ControllerVolume2D zone's while inside it.
-/// </summary>
+// Movement settings: the controller's defaults, or a ControllerVolume2D zone's while inside it.
 [System.Serializable]
 public class ControllerParameters2D {
 	public Vector2 MaxVelocity = new Vector2(float.MaxValue, float.MaxValue);
@@ -15,12 +13,10 @@ public class ControllerState2D {
 	public bool IsGrounded { get; set; }
 }
 
-/// <summary>
-/// Raycast platformer body: applies gravity, moves by Velocity with collisions against platformMask
-/// (one-way platforms block only from above while falling) and tells the ground it lands on and
-/// leaves with ControllerEnter2D / ControllerExit2D. Moves in LateUpdate, after the scripts set forces.
-/// The body is a characterSize box centred on the transform.
-/// </summary>
+// Raycast platformer body: applies gravity, moves by Velocity with collisions against platformMask
+// (one-way platforms block only from above while falling) and tells the ground it lands on and
+// leaves with ControllerEnter2D / ControllerExit2D. Moves in LateUpdate, after the scripts set forces.
+// The body is a characterSize box centred on the transform.
 public class CharacterController2D : MonoBehaviour {
 	const float SkinWidth = 0.02f;
 	const int Rays = 4;

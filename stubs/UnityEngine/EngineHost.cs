@@ -257,6 +257,15 @@ namespace UnityEngine {
 						f.SetValue(d, CopyVal(f.GetValue(s), map));
 		}
 
+		// As Unity's serializer does, a serialized field of a [Serializable] class is never null.
+		internal static void FillSerializable(object o) {
+			for (Type t = o.GetType(); Array.IndexOf(_stops, t) < 0 && !Own(t); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && f.GetValue(o) == null && f.FieldType.IsClass && f.FieldType != typeof(string)
+						&& !f.FieldType.IsArray && !f.FieldType.IsGenericType && !typeof(Object).IsAssignableFrom(f.FieldType) && Serial(f.FieldType))
+						f.SetValue(o, Activator.CreateInstance(f.FieldType, true));
+		}
+
 		static bool Own(Type t) { return t.Assembly == typeof(Object).Assembly; }
 
 		static bool Serial(Type t) {

@@ -60,6 +60,7 @@ namespace UnityEngine {
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type componentType) {
 			Component c = (Component)Activator.CreateInstance(componentType, true);
+			EngineHost.FillSerializable(c);
 			c._go = this;
 			_comps.Add(c);
 			c.Refresh();
