@@ -29,12 +29,16 @@ public static class Program {
 		return 0;
 	}
 
-	// One input line: wait SECONDS | load SCENE | tap OBJECT | button NAME | axis NAME VALUE | quit
+	// One input line: wait SECONDS | load SCENE | tap OBJECT | touch OBJECT | show OBJECT | drag OBJECT DX DY | click | button NAME | axis NAME VALUE | quit
 	public static void Command(string[] w) {
 		switch (w[0]) {
 			case "wait": Wait(Num(w[1])); break;
 			case "load": EngineHost.LoadScene(w[1]); break;
 			case "tap": Tap(w[1]); break;
+			case "touch": Touch(w[1]); break;
+			case "show": Show(w[1]); break;
+			case "drag": EngineHost.Drag(GameObject.Find(w[1]), new Vector3(Num(w[2]), Num(w[3]), 0)); break;
+			case "click": EngineHost.PressMouseButton(0); Wait(EngineHost.frameTime * 2); break;
 			case "button": EngineHost.PressButton(w[1]); Wait(EngineHost.frameTime * 2); break;
 			case "axis": EngineHost.SetAxis(w[1], Num(w[2])); break;
 			case "quit": EngineHost.Quit(); break;
@@ -51,6 +55,25 @@ public static class Program {
 		if (go == null) { Console.WriteLine("no object " + name); return; }
 		EngineHost.Tap(go);
 		Wait(EngineHost.frameTime * 2);
+	}
+
+	// A finger on a world object's spot, through the main camera, for two frames.
+	static void Touch(string name) {
+		GameObject go = GameObject.Find(name);
+		if (go == null || Camera.main == null) { Console.WriteLine("no object " + name); return; }
+		Vector3 lo = Camera.main.ScreenToWorldPoint(Vector3.zero), hi = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0)), p = go.transform.position;
+		EngineHost.SetTouches(new Touch { phase = TouchPhase.Began,
+			position = new Vector2((p.x - lo.x) / (hi.x - lo.x) * Screen.width, (p.y - lo.y) / (hi.y - lo.y) * Screen.height) });
+		Wait(EngineHost.frameTime * 2);
+		EngineHost.SetTouches();
+	}
+
+	// Where an object is and the sprite it shows.
+	static void Show(string name) {
+		GameObject go = GameObject.Find(name);
+		SpriteRenderer r = go == null ? null : go.GetComponentInChildren<SpriteRenderer>();
+		Console.WriteLine(go == null ? "no object " + name : name + " at " + go.transform.position + (r != null && r.sprite != null ? " showing " + r.sprite.name : "")
+			+ (r != null && r.color.a < 1 ? " alpha " + r.color.a : ""));
 	}
 
 	static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

@@ -27,7 +27,8 @@ public class EZTransition {
 }
 
 // A transition draws nothing: it lasts 0.3 s of unscaled time, then calls its end delegates.
-// Bring-in activates the panel at once; a dismissed panel stays active, as its scripts keep
+// Bring-in activates the panel at once and puts it back where it was when it woke (its scripts park
+// it out of view after a dismiss); a dismissed panel stays active, as its scripts keep
 // listening for the next bring-in (they subscribe in OnEnable).
 public class UIPanel : MonoBehaviour {
 	internal const float duration = 0.3f;
@@ -36,7 +37,12 @@ public class UIPanel : MonoBehaviour {
 	[NonSerialized] EZTransition[] transitions;
 	[NonSerialized] EZTransition running;
 	float endTime;
+	Vector3 home;
 	internal bool broughtIn;
+
+	void Awake() {
+		home = transform.position;
+	}
 
 	EZTransition[] Transitions {
 		get {
@@ -59,7 +65,10 @@ public class UIPanel : MonoBehaviour {
 		running = Transitions[index];
 		endTime = EngineHost.realTime + duration;
 		broughtIn = index < 2;
-		if (broughtIn) gameObject.SetActive(true);
+		if (broughtIn) {
+			transform.position = home;
+			gameObject.SetActive(true);
+		}
 	}
 
 	void Update() {

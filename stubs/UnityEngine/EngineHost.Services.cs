@@ -29,6 +29,24 @@ namespace UnityEngine {
 			return true;
 		}
 
+		// Drags a control as a finger would: PRESS at its position, DRAG a quarter unit at a time
+		// along delta, then RELEASE, through its IUIObject.
+		public static void Drag(GameObject go, Vector3 delta) {
+			IUIObject control = (IUIObject)go.GetComponent(typeof(IUIObject));
+			Vector3 from = go.transform.position;
+			int n = System.Math.Max(1, (int)System.Math.Ceiling(delta.magnitude / 0.25f));
+			POINTER_INFO ptr = new POINTER_INFO();
+			ptr.active = true;
+			for (int i = 0; i <= n; i++) {
+				ptr.evt = i == 0 ? POINTER_INFO.INPUT_EVENT.PRESS : POINTER_INFO.INPUT_EVENT.DRAG;
+				ptr.hitInfo.point = from + delta * ((float)i / n);
+				control.OnInput(ptr);
+			}
+			ptr.evt = POINTER_INFO.INPUT_EVENT.RELEASE;
+			ptr.active = false;
+			control.OnInput(ptr);
+		}
+
 		// Whether the panel's last transition was a bring-in.
 		public static bool IsBroughtIn(GameObject panel) {
 			return panel.GetComponent<UIPanel>().broughtIn;
