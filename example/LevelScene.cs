@@ -131,7 +131,10 @@ public static partial class Scenes {
 		tg.waitTimeForReEnable = 2;
 		ControllerVolume2D zone = Box(Go("LowGravityZone", null, 228, 3), 6, 6, true).gameObject.AddComponent<ControllerVolume2D>();
 		zone.Paramters = new ControllerParameters2D { Gravity = -8 };
+		LevelEnemies(name);
 	}
+
+	static partial void LevelEnemies(string name);
 
 	// The managers this level's objects need; the level's own managers and GUI come with MasterManagerInstantiater.
 	static void LevelManagers() {
