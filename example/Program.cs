@@ -21,7 +21,7 @@ public static class Program {
 				Command(line.Trim().Split(' '));
 			}
 		}
-		if (!any) Wait(5f);
+		if (!any) Wait(35f);
 		if (!EngineHost.quitRequested) EngineHost.Quit();
 		Console.WriteLine("[saved] " + Environment.GetEnvironmentVariable("PLAYERPREFS_FILE"));
 		foreach (string line in File.ReadAllLines(Environment.GetEnvironmentVariable("PLAYERPREFS_FILE")))
