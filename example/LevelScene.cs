@@ -1,5 +1,5 @@
 // The level scenes (WorldN_k; TimeLevel_N later), one builder from the scene's name: the player prefab, the world,
-// pickups, doors, chest, cages, pools and drops, with blank art.
+// pickups, doors, chest, cages, with blank art; the managers, GUI and tutorials come from LevelManagersScene.cs.
 // Layout (ground top at y 0): spikes x 0, life 2.5, spawn 5, coins 7-8, mana 9.5, key 11, ledge 12-15 (top 2),
 // wall 21-24 (top 4, double jump), one-way platform 28-32 (top 2), jump pad 36-38, mud 42-50, ice 50-60, box 62,
 // lever 66 and the gate it lifts 69, key door 74, cave door 80 (pair at 195), hidden place 84-88, chest 92, cages 96
@@ -28,6 +28,7 @@ public static partial class Scenes {
 		cam.AddComponent<StartUpCameraMove>().targetPosition = new Vector3(8, 3, -10);
 		cam.GetComponent<StartUpCameraMove>().duration = 1;
 		LevelManagers();
+		LevelTutorials();
 		Go("SpawnPoint", null, 5, 1).tag = "SpawnPointRelease";
 		new GameObject("PlayerSpawner").AddComponent<PlayerSpawner>().player = PlayerPrefab();
 
@@ -52,9 +53,8 @@ public static partial class Scenes {
 		Gold(1, false, 7);
 		Gold(5, false, 8);
 		Mana(false, 9.5f);
-		GameObject key = Pickup("Key", false, 11);
-		key.AddComponent<CollectKey>().collectSfx = Sfx("CollectKey");
-		Box(Go("SwordAttackActivator", null, 13, 1), 1, 2, true).gameObject.AddComponent<SwordAttackActivator>();
+		if (!name.StartsWith("TimeLevel_")) Pickup("Key", false, 11).AddComponent<CollectKey>().collectSfx = Sfx("CollectKey");
+		Box(Go("SwordAttackActivator", null, 13, 3), 1, 2, true).gameObject.AddComponent<SwordAttackActivator>();
 		Box(Go("SpellAttackActivator", null, 60, 1), 1, 2, true).gameObject.AddComponent<SpellAttackActivator>();
 
 		// Attack: a box that breaks in two hits, a lever and the gate it lifts
@@ -136,33 +136,6 @@ public static partial class Scenes {
 
 	static partial void LevelEnemies(string name);
 
-	// The managers this level's objects need; the level's own managers and GUI come with MasterManagerInstantiater.
-	static void LevelManagers() {
-		PoolManager pool = new GameObject("PoolManager").AddComponent<PoolManager>();
-		string[] fx = { "CollectCoinFX", "CollectKey", "PlayetGetHit", "SpellEnemyHit", "HitFX", "BreakFX" };
-		pool.poolObjects = new PoolManager.PoolObject[fx.Length];
-		for (int i = 0; i < fx.Length; i++) {
-			GameObject p = EngineHost.Prefab(fx[i]);
-			Anim(p, Clip(fx[i], 4));
-			p.AddComponent<PlaySpriteFxAnimation>();
-			Art(p);
-			pool.poolObjects[i] = new PoolManager.PoolObject { name = fx[i], count = 3, prefab = p };
-		}
-		DropItemCollection drops = new GameObject("DropItemCollection").AddComponent<DropItemCollection>();
-		GameObject g1 = Gold(1, true), g5 = Gold(5, true), mana = Mana(true), life = Life(true);
-		drops.golds = new[] { g1, g5 };
-		drops.mana = mana;
-		drops.life = life;
-		drops.fullRandom = new[] { g1, g5, mana, life };
-		drops.randomGoldAndLife = new[] { g1, life };
-		drops.randomGoldAndLifeUpdated = new[] { life, life };
-		drops.randomGoldAndMana = new[] { g1, mana };
-		drops.randomGoldAndManaUpdated = new[] { mana, mana };
-		drops.chestSpesific = new[] { g5, life };
-		new GameObject("HiddenPlacesManager").AddComponent<HiddenPlacesManager>();
-		new GameObject("CameraBoundsManager").AddComponent<CameraBoundsManager>();
-	}
-
 	static GameObject PlayerPrefab() {
 		GameObject p = EngineHost.Prefab("Player");
 		p.tag = "Player";
@@ -207,6 +180,7 @@ public static partial class Scenes {
 		r.lifeTime = 1.5f;
 		r.destroyFxName = "";
 		s.AddComponent<SpellAttackHit>().attackStrength = 20;
+		Frost(s);
 		return s;
 	}
 

@@ -29,7 +29,8 @@ public static class Program {
 		return 0;
 	}
 
-	// One input line: wait SECONDS | load SCENE | tap OBJECT | touch OBJECT | show OBJECT | drag OBJECT DX DY | click | button NAME | axis NAME VALUE | quit
+	// One input line: wait SECONDS | load SCENE | tap OBJECT | touch OBJECT | show OBJECT | drag OBJECT DX DY | hold OBJECT SECONDS
+	// | swipe DY | click | button NAME | axis NAME VALUE | joystick [NAME] | focus on|off | sounds | calls | quit
 	public static void Command(string[] w) {
 		switch (w[0]) {
 			case "wait": Wait(Num(w[1])); break;
@@ -38,6 +39,12 @@ public static class Program {
 			case "touch": Touch(w[1]); break;
 			case "show": Show(w[1]); break;
 			case "drag": EngineHost.Drag(GameObject.Find(w[1]), new Vector3(Num(w[2]), Num(w[3]), 0)); break;
+			case "hold": EngineHost.Hold(GameObject.Find(w[1]), Num(w[2])); break;
+			case "swipe": Swipe(Num(w[1])); break;
+			case "joystick": EngineHost.joystickNames = w.Length > 1 ? new[] { w[1] } : new string[0]; break;
+			case "focus": EngineHost.SendToAll("OnApplicationFocus", w[1] == "on"); break;
+			case "sounds": Console.WriteLine("sounds: " + string.Join(", ", EngineHost.playedClips)); EngineHost.playedClips.Clear(); break;
+			case "calls": Console.WriteLine("calls: " + string.Join(", ", EngineHost.pluginCalls)); EngineHost.pluginCalls.Clear(); break;
 			case "click": EngineHost.PressMouseButton(0); Wait(EngineHost.frameTime * 2); break;
 			case "button": EngineHost.PressButton(w[1]); Wait(EngineHost.frameTime * 2); break;
 			case "axis": EngineHost.SetAxis(w[1], Num(w[2])); break;
@@ -68,12 +75,28 @@ public static class Program {
 		EngineHost.SetTouches();
 	}
 
-	// Where an object is and the sprite it shows.
+	// A finger swiped down by dy pixels from the screen's middle.
+	static void Swipe(float dy) {
+		Vector2 p = new Vector2(Screen.width / 2, Screen.height / 2);
+		EngineHost.SetTouches(new Touch { phase = TouchPhase.Began, position = p });
+		Wait(EngineHost.frameTime * 2);
+		EngineHost.SetTouches(new Touch { phase = TouchPhase.Moved, position = p - new Vector2(0, dy) });
+		Wait(EngineHost.frameTime * 2);
+		EngineHost.SetTouches();
+	}
+
+	// Where an object is, the sprite it shows, its icons shown, its text, its panel's state and the music it plays.
 	static void Show(string name) {
 		GameObject go = GameObject.Find(name);
-		SpriteRenderer r = go == null ? null : go.GetComponentInChildren<SpriteRenderer>();
-		Console.WriteLine(go == null ? "no object " + name : name + " at " + go.transform.position + (r != null && r.sprite != null ? " showing " + r.sprite.name : "")
-			+ (r != null && r.color.a < 1 ? " alpha " + r.color.a : ""));
+		if (go == null) { Console.WriteLine("no object " + name); return; }
+		SpriteRenderer r = go.GetComponentInChildren<SpriteRenderer>();
+		MeshRenderer[] m = go.GetComponentsInChildren<MeshRenderer>();
+		SpriteText t = go.GetComponentInChildren<SpriteText>();
+		AudioSource a = go.GetComponent<AudioSource>();
+		Console.WriteLine(name + " at " + go.transform.position + (r != null && r.sprite != null ? " showing " + r.sprite.name : "")
+			+ (r != null && r.color.a < 1 ? " alpha " + r.color.a : "") + (m.Length > 0 ? " shown " + Array.FindAll(m, x => x.enabled).Length + "/" + m.Length : "")
+			+ (t != null ? " text \"" + t.Text + "\"" : "") + (go.GetComponent<UIPanel>() != null ? (EngineHost.IsBroughtIn(go) ? " in" : " out") : "")
+			+ (a != null && a.isPlaying ? " playing " + a.clip.name + " volume " + a.volume : ""));
 	}
 
 	static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

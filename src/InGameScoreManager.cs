@@ -262,9 +262,8 @@ public class InGameScoreManager : MonoBehaviour {
 			AudioManager.Instance.PlayOneShot(_sfxEndOfLevel, 1f);	
 		}
 		
-		// Hint shows only if never shown, saved gold is above 1500 and no cards are owned; 1500
-		// exactly is not enough.
-		if (!SaveData.GetBool("ShowedInGameCardInformation", false) && SaveData.GetInt("SavedGoldCount", 0) > 1500 && SaveData.GetInt("CurrentCardCount", 0) == 0) {
+		// Hint shows only if never shown, saved gold buys a card (1500) and no cards are owned.
+		if (!SaveData.GetBool("ShowedInGameCardInformation", false) && SaveData.GetInt("SavedGoldCount", 0) >= 1500 && SaveData.GetInt("CurrentCardCount", 0) == 0) {
 			StartCoroutine("CallCardInformationPanel");
 		} else {
 			CallScore();

@@ -129,7 +129,7 @@ public class RangedAttackObject : BasicMovement {
 		if(bounceWithPlayerAttack){
 			// Flip first, so direction already holds the new facing when the speed is set.
 			Flip();
-			SetHoriontalVelocity( -velocity.x * direction );
+			SetHoriontalVelocity( Mathf.Abs(velocity.x) * direction );
 		}
 	}
 

@@ -47,6 +47,24 @@ namespace UnityEngine {
 			control.OnInput(ptr);
 		}
 
+		// Holds a finger on a control as EZ GUI reports it: PRESS, then NO_CHANGE on each later frame, for the
+		// given time (frames stepped), then RELEASE, through its IUIObject.
+		public static void Hold(GameObject go, float seconds) {
+			IUIObject control = (IUIObject)go.GetComponent(typeof(IUIObject));
+			POINTER_INFO ptr = new POINTER_INFO();
+			ptr.hitInfo.point = go.transform.position;
+			ptr.active = true;
+			ptr.evt = POINTER_INFO.INPUT_EVENT.PRESS;
+			for (float t = 0; t < seconds; t += frameTime) {
+				control.OnInput(ptr);
+				Step();
+				ptr.evt = POINTER_INFO.INPUT_EVENT.NO_CHANGE;
+			}
+			ptr.evt = POINTER_INFO.INPUT_EVENT.RELEASE;
+			ptr.active = false;
+			control.OnInput(ptr);
+		}
+
 		// Whether the panel's last transition was a bring-in.
 		public static bool IsBroughtIn(GameObject panel) {
 			return panel.GetComponent<UIPanel>().broughtIn;

@@ -63,13 +63,18 @@ namespace UnityEngine {
 			Pass("LateUpdate");
 			Visibility();
 			RunCoroutines(true);
+			Sweep();
+			if (pendingLevel != null) LoadScene(pendingLevel);
+		}
+
+		// The end of the frame: what was destroyed goes (objects destroyed while a scene loads never Start).
+		static void Sweep() {
 			for (int i = 0; i < destroyQueue.Count; i++) {
 				if (destroyQueue[i].t > Time._time + Eps) continue;
 				Object o = destroyQueue[i].o;
 				destroyQueue.RemoveAt(i--);
 				Kill(o);
 			}
-			if (pendingLevel != null) LoadScene(pendingLevel);
 		}
 
 		public static void Run(float seconds) {
@@ -104,6 +109,7 @@ namespace UnityEngine {
 			onSceneLoading?.Invoke(name);
 			BuildScene(() => sceneLoader?.Invoke(name));
 			SendToAll("OnLevelWasLoaded", 0);
+			Sweep();
 		}
 
 		// A prefab: outside the scene, never gets messages; a parent puts it under another prefab at local origin.

@@ -1,0 +1,65 @@
+using Prime31;
+using UnityEngine;
+using Xunit;
+
+// Job 25, remove ads: IAPManager's purchase through the billing stand-in (unpaid unless a test arms one).
+public class RemoveAdTests : MenuTest {
+	const string Sku = "swordofxolan_remove_ad";
+
+	static string Status { get { return Find("RemoveAdProcPanel(Clone)/RemoveAdText").GetComponent<SpriteText>().Text; } }
+
+	static void AskToRemoveAds() {
+		Menu();
+		Tap("RemoveAdButton(Clone)");
+		Run(1f);
+		Assert.Contains("GoogleIAB.purchaseProduct(" + Sku + ")", EngineHost.pluginCalls);
+		Assert.True(In("RemoveAdProcPanel(Clone)"));
+	}
+
+	[Fact]
+	public void RemoveAds_APurchaseSavesTheFlagRemovesButtonAndAdsAndQuittingNeedsNoAd() {
+		EngineHost.NextPurchaseSucceeds();
+		AskToRemoveAds();
+		Assert.Equal("Puchase Completed", Status);
+		Assert.Null(GameObject.Find("RemoveAdButton(Clone)"));
+		Assert.Null(GameObject.Find("AdManager"));
+		Restart();
+		Assert.True(SaveData.GetBool("HasUnlockedADFreeMode"));
+		Menu();
+		Run(10f);
+		Assert.Null(GameObject.Find("RemoveAdButton(Clone)"));
+		Assert.Null(GameObject.Find("AdManager"));
+		Assert.DoesNotContain(EngineHost.pluginCalls, c => c.StartsWith("AdMob"));
+		Press("Escape");
+		Run(1f);
+		Tap("QuitYesButton(Clone)");
+		Assert.True(EngineHost.quitRequested);
+		Assert.Equal(new[] { "exitGame()" }, EngineHost.androidCalls);
+		Assert.Empty(EngineHost.errors);
+	}
+
+	[Fact]
+	public void UnpaidThePurchaseFailsWithItsTextAndAdsStay() {
+		AskToRemoveAds();
+		Assert.Equal("Purchase Failed!", Status);
+		Assert.NotNull(GameObject.Find("RemoveAdButton(Clone)"));
+		Assert.NotNull(GameObject.Find("AdManager"));
+		Restart();
+		Assert.False(SaveData.GetBool("HasUnlockedADFreeMode"));
+	}
+
+	[Fact]
+	public void AnOwnedPurchaseRestoresTheFlagAndARefundedOneTakesItBack() {
+		EngineHost.AddOwnedPurchase("com.Galnedor.SwordOfXolan", Sku, GooglePurchase.GooglePurchaseState.Purchased);
+		Menu();
+		Run(0.2f);
+		Assert.Null(GameObject.Find("RemoveAdButton(Clone)"));
+		Restart();
+		Assert.True(SaveData.GetBool("HasUnlockedADFreeMode"));
+		EngineHost.AddOwnedPurchase("com.Galnedor.SwordOfXolan", Sku, GooglePurchase.GooglePurchaseState.Refunded);
+		Menu();
+		Run(0.2f);
+		Restart();
+		Assert.False(SaveData.GetBool("HasUnlockedADFreeMode"));
+	}
+}
