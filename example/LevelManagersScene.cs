@@ -106,16 +106,7 @@ public static partial class Scenes {
 
 	// ControlButtonManager with the touch buttons (as the main menu's, but a prefab).
 	static GameObject TouchButtons() {
-		EngineHost.SetLayer(30, "ControlButtons");
-		ControlButtonManager c = MenuPrefab("ControlButtonManager", null, typeof(ControlButtonManager)).GetComponent<ControlButtonManager>();
-		c.controlButtons = MenuPrefab("MovementButtons", null, typeof(MovementButtons));
-		c.actionButtons = MenuPrefab("ActionButtons", null, typeof(ActionButtons));
-		c.leftArrowButton = MenuTouchButton("LeftArrow");
-		c.rightArrowButton = MenuTouchButton("RightArrow");
-		c.jumpButton = MenuTouchButton("Jump");
-		c.attackButton = MenuTouchButton("Attack");
-		c.spellAttackButton = MenuTouchButton("SpellAttack");
-		return c.gameObject;
+		return ControlButtons(MenuPrefab("ControlButtonManager", null, typeof(ControlButtonManager)));
 	}
 
 	// The end-of-level screen: score panel with its points (villager windows, chest, coins), villager names and level

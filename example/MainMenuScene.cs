@@ -139,8 +139,12 @@ public static partial class Scenes {
 	// ControlButtonManager with its touch-button prefabs: each button a root holding a "<Name>Control" and a
 	// "<Name>Configure" UIButton with a collider on the ControlButtons layer.
 	static void MenuControlButtons() {
-		if (LayerMask.NameToLayer("ControlButtons") < 0) EngineHost.SetLayer(30, "ControlButtons");
-		ControlButtonManager c = MenuObj("ControlButtonManager", null, typeof(ControlButtonManager)).GetComponent<ControlButtonManager>();
+		ControlButtons(MenuObj("ControlButtonManager", null, typeof(ControlButtonManager)));
+	}
+
+	static GameObject ControlButtons(GameObject go) {
+		EngineHost.SetLayer(30, "ControlButtons");
+		ControlButtonManager c = go.GetComponent<ControlButtonManager>();
 		c.controlButtons = MenuPrefab("MovementButtons", null, typeof(MovementButtons));
 		c.actionButtons = MenuPrefab("ActionButtons", null, typeof(ActionButtons));
 		c.leftArrowButton = MenuTouchButton("LeftArrow");
@@ -148,6 +152,7 @@ public static partial class Scenes {
 		c.jumpButton = MenuTouchButton("Jump");
 		c.attackButton = MenuTouchButton("Attack");
 		c.spellAttackButton = MenuTouchButton("SpellAttack");
+		return go;
 	}
 
 	static GameObject MenuTouchButton(string name) {
