@@ -17,8 +17,8 @@ public static partial class Scenes {
 		_area = EngineHost.Prefab("ActivationArea");
 		Box(_area, 1, 1, true);
 		_area.AddComponent<ActivationArea>();
-		EnemyDoor("EnemyDoor_A", 189);
-		EnemyDoor("EnemyDoor_B", 244);
+		CaveDoor("EnemyDoor_A", 189, 2);
+		CaveDoor("EnemyDoor_B", 244, 2);
 		Ground("EnemyGround", 240, 440, 0);
 		Ground("EnemyWallLeft", 240, 241, 8);
 		Ground("EnemyWallRight", 439, 440, 8);
@@ -300,17 +300,6 @@ public static partial class Scenes {
 		f.freezeObject = EngineHost.Prefab("IceBlock");
 		Art(f.freezeObject);
 		f.freezeObject.AddComponent<DestroyFreezeObject>();
-	}
-
-	static void EnemyDoor(string name, float x) {
-		GameObject g = Go(name, null, x, 1);
-		g.transform.position = new Vector3(x, 1, -1);
-		Box(g, 2, 2, true);
-		LevelDoorTrigger t = g.AddComponent<LevelDoorTrigger>();
-		t.doorId = 2;
-		t.spawnPoint = Go("Spawn", g, 0, 0).transform;
-		t.spawnPoint.position = new Vector3(x, 1, 0);
-		t.tapToEnter = Go("TapToEnter", g, 0, 2).AddComponent<SpriteRenderer>();
 	}
 
 	// A health bar prefab: a frame and the red bar that shrinks.

@@ -202,12 +202,12 @@ public static partial class Scenes {
 		return v;
 	}
 
-	static void CaveDoor(string name, float x) {
+	static void CaveDoor(string name, float x, int doorId = 1) {
 		GameObject g = Go(name, null, x, 1);
 		g.transform.position = new Vector3(x, 1, -1);
 		Box(g, 2, 2, true);
 		LevelDoorTrigger t = g.AddComponent<LevelDoorTrigger>();
-		t.doorId = 1;
+		t.doorId = doorId;
 		t.spawnPoint = Go("Spawn", g, 0, 0).transform;
 		t.spawnPoint.position = new Vector3(x, 1, 0);
 		GameObject tap = Go("TapToEnter", g, 0, 2);
