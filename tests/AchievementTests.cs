@@ -102,14 +102,6 @@ public class AchievementTests : ServiceTest {
 		Assert.Empty(EngineHost.errors);
 	}
 
-	// Runs to x and stops there (a tap on the axis just turns the player).
-	static void Walk(float dir, float x) {
-		EngineHost.SetAxis("Horizontal", dir);
-		Run(0.04f);
-		while ((x - Player.position.x) * dir > 0) Run(0.02f);
-		EngineHost.SetAxis("Horizontal", 0);
-		Run(0.3f);
-	}
 
 	// Wins TimeLevel_1: its thirty sacks punched from the spawn point, to its left (the first step starts the clock, then
 	// the given wait) and on to the right.

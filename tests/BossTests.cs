@@ -6,7 +6,6 @@ using Xunit;
 // Job 22: the three boss levels (example/BossScene.cs) and TheEnd.
 public class BossTests : GameTest {
 	readonly List<string> loads = new List<string>();
-	static Transform Player { get { return GameManager.Instance.player; } }
 	static GameObject Find(string name) { return GameObject.Find(name); }
 
 	public BossTests() {

@@ -4,7 +4,6 @@ using Xunit;
 // Job 20: touch controls, controller detection and the attack buttons' reveal (the keyboard's and gamepad's axes and
 // buttons drive the player in LevelTests); job 8 from the pause menu: configure the touch buttons.
 public class ControlsTests : LevelFlowTest {
-	static Transform Player { get { return Game.player; } }
 
 	[Fact]
 	public void Controls_TouchButtonsAndASwipeDriveThePlayer() {

@@ -4,7 +4,6 @@ using Xunit;
 // Job 21 in the enemies' stretch of World1_2 (layout in example/EnemyScene.cs).
 public class EnemyTests : GameTest {
 	static GameManager Game { get { return GameManager.Instance; } }
-	static Transform Player { get { return Game.player; } }
 	static GameObject Find(string name) { return GameObject.Find(name); }
 	static float X(string name) { return Find(name).transform.position.x; }
 

@@ -5,7 +5,6 @@ using Xunit;
 // Jobs 12-17 and 28 in the example's level World1_2 (layout in example/LevelScene.cs).
 public class LevelTests : GameTest {
 	static GameManager Game { get { return GameManager.Instance; } }
-	static Transform Player { get { return Game.player; } }
 	static CharacterController2D Body { get { return Player.GetComponent<CharacterController2D>(); } }
 
 	// Opens the level and waits out the start-up camera move.

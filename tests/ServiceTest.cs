@@ -18,7 +18,6 @@ public abstract class ServiceTest : MenuTest, IDisposable {
 		base.Dispose();
 	}
 
-	protected static Transform Player { get { return GameManager.Instance.player; } }
 
 	// Opens the level and waits out the start-up camera move.
 	protected static void Level() {

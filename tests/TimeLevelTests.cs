@@ -5,7 +5,6 @@ using Xunit;
 // Job 23 in TimeLevel_1: the level's world with TimeLevelManager and its thirty sacks (example/EnemyScene.cs).
 public class TimeLevelTests : GameTest {
 	readonly List<string> loads = new List<string>();
-	static Transform Player { get { return GameManager.Instance.player; } }
 	static GameObject Find(string name) { return GameObject.Find(name); }
 	static bool In(string panel) { return EngineHost.IsBroughtIn(Find(panel)); }
 
@@ -23,14 +22,6 @@ public class TimeLevelTests : GameTest {
 		Run(0.4f);
 	}
 
-	// Runs to x and stops there; a tap on the axis just turns the player.
-	static void Walk(float dir, float x) {
-		EngineHost.SetAxis("Horizontal", dir);
-		Run(0.04f);
-		while ((x - Player.position.x) * dir > 0) Run(0.02f);
-		EngineHost.SetAxis("Horizontal", 0);
-		Run(0.3f);
-	}
 
 	// Thirty sacks at x 2, 4, 7, 9 and 11: punched from the spawn point, to its left and on to the right.
 	static void PunchAll() {
