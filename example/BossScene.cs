@@ -47,15 +47,10 @@ public static partial class Scenes {
 		boss.layer = Objects;
 		Box(boss, 2, n == 1 ? 2 : 4, true);
 		Art(boss);
-		BossHealth health = boss.AddComponent<BossHealth>();
-		health.health = 30;
+		BossHealth health = Health<BossHealth>(boss, 30, new DropItems[0]);
 		health.destroyOnZeroHealth = false;
-		health.dropItems = new DropItems[0];
 		health.hitSfx = Sfx("BossHit");
 		health.dieSoundFx = Sfx("BossDie");
-		health.getHitFxName = "HitFX";
-		health.destroyFxName = "BreakFX";
-		health.spriteFlashMaterial = _flash;
 		boss.AddComponent<BasicHitTrigger>();
 		if (n == 1) Boss1(boss);
 		else if (n == 2) Boss2(boss);

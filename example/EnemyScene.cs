@@ -200,14 +200,9 @@ public static partial class Scenes {
 		for (int i = 0; i < clips.Length; i++)
 			a[i] = Clip(clips[i], 4, i == 0 || clips[i] == "Rest", clips.Length == 5 && clips[i].StartsWith("Attack") ? "MsgOnEnemyAttack" : null, 2);
 		Anim(g, a);
-		EnemyHealth e = g.AddComponent<EnemyHealth>();
-		e.health = health;
-		e.dropItems = new[] { DropItems.RandomGold };
+		EnemyHealth e = Health<EnemyHealth>(g, health, new[] { DropItems.RandomGold });
 		e.hitSfx = Sfx("EnemyHit");
 		e.dieSoundFx = Sfx("EnemyDie");
-		e.getHitFxName = "HitFX";
-		e.destroyFxName = "BreakFX";
-		e.spriteFlashMaterial = _flash;
 		g.AddComponent<BasicHitTrigger>();
 		ActivateByPlayer p = g.AddComponent<ActivateByPlayer>();
 		p.width = area;

@@ -223,9 +223,15 @@ public static partial class Scenes {
 		g.layer = Objects;
 		Box(g, w, h);
 		Art(g);
-		HealthBase hb = g.AddComponent<HealthBase>();
-		hb.health = health;
+		HealthBase hb = Health<HealthBase>(g, health, drops);
 		hb.destroyOnZeroHealth = hb.showHealthBar = false;
+		return hb;
+	}
+
+	// What the sword and spell hit: health, drops, the pooled hit and break effects and the flash.
+	static T Health<T>(GameObject g, int health, DropItems[] drops) where T : HealthBase {
+		T hb = g.AddComponent<T>();
+		hb.health = health;
 		hb.dropItems = drops;
 		hb.getHitFxName = "HitFX";
 		hb.destroyFxName = "BreakFX";
