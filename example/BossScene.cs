@@ -18,12 +18,13 @@ public static partial class Scenes {
 		cam.tag = "MainCamera";
 		cam.transform.position = new Vector3(15, y + 5, -10);
 		cam.AddComponent<Camera>().orthographicSize = 8;
+		cam.AddComponent<CameraFollow>();
 		GameObject bounds = new GameObject("CameraBounds");
 		bounds.tag = "CameraBoundsRoot";
 		foreach (string s in new[] { "_BoundsFirstState", "_BoundsSecondState" }) {
 			GameObject st = Go(s, bounds, 0, 0);
-			Go("_MinBoundsPoint", st, 0, y - 5);
-			Go("_MaxBoundsPoint", st, 30, y + 15);
+			Go("_MinBoundsPoint", st, 0, y - 3);
+			Go("_MaxBoundsPoint", st, 30, y + 13);
 		}
 		LevelManagers();
 		Go("SpawnPoint", null, 6, y + 1).tag = "SpawnPointRelease";

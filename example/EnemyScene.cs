@@ -1,6 +1,7 @@
 // The enemies' part of a level, each as its prefab would be: a stretch beyond the cave (ground x 240-440, reached by
-// the door pair EnemyDoor_A at x 189 in the cave and EnemyDoor_B at x 244) with one of each kind of enemy and hazard;
-// a time level adds its manager and the thirty sacks it counts (the challenge GUI comes with the level's managers).
+// the door pair EnemyDoor_A at x 106 in the first section and EnemyDoor_B at x 244) with one of each kind of enemy and
+// hazard; a time level adds its manager and the thirty sacks it counts (the challenge GUI comes with the level's
+// managers).
 // Stretch: beetle on a ledge 250-258 (top 3, a wall on its right end), skeleton 268, knight 284, boar 300, slime 316,
 // archer 332, bat 348, bird 364, bomber 380, spider 394, saw 404, crushers 410-414, mace 420, fire fall 428, cannon 436.
 using UnityEngine;
@@ -17,7 +18,7 @@ public static partial class Scenes {
 		_area = EngineHost.Prefab("ActivationArea");
 		Box(_area, 1, 1, true);
 		_area.AddComponent<ActivationArea>();
-		CaveDoor("EnemyDoor_A", 189, 2);
+		CaveDoor("EnemyDoor_A", 106, 2);
 		CaveDoor("EnemyDoor_B", 244, 2);
 		Ground("EnemyGround", 240, 440, 0);
 		Ground("EnemyWallLeft", 240, 241, 8);

@@ -4,7 +4,8 @@
 // wall 21-24 (top 4, double jump), one-way platform 28-32 (top 2), jump pad 36-38, mud 42-50, ice 50-60, box 62,
 // lever 66 and the gate it lifts 69, key door 74, cave door 80 (pair at 195), hidden place 84-88, chest 92, cages 96
 // and 99, end of level 115; the cave (x 190-230) holds the third cage, a mana shrine, a moving platform, a trap ground
-// and a low-gravity zone.
+// and a low-gravity zone. The camera follows the player inside the first section's bounds (x -1 to 121) or the
+// second's, the cave and the enemies' stretch (x 185 to 440).
 using UnityEngine;
 
 public static partial class Scenes {
@@ -27,6 +28,7 @@ public static partial class Scenes {
 		cam.AddComponent<Camera>();
 		cam.AddComponent<StartUpCameraMove>().targetPosition = new Vector3(8, 3, -10);
 		cam.GetComponent<StartUpCameraMove>().duration = 1;
+		cam.AddComponent<CameraFollow>();
 		LevelManagers();
 		LevelTutorials();
 		Go("SpawnPoint", null, 5, 1).tag = "SpawnPointRelease";
@@ -90,8 +92,8 @@ public static partial class Scenes {
 		bounds.tag = "CameraBoundsRoot";
 		foreach (string s in new[] { "_BoundsFirstState", "_BoundsSecondState" }) {
 			GameObject st = Go(s, bounds, 0, 0);
-			Go("_MinBoundsPoint", st, s == "_BoundsFirstState" ? 0 : 190, -5);
-			Go("_MaxBoundsPoint", st, s == "_BoundsFirstState" ? 120 : 230, 15);
+			Go("_MinBoundsPoint", st, s == "_BoundsFirstState" ? -1 : 185, -2);
+			Go("_MaxBoundsPoint", st, s == "_BoundsFirstState" ? 121 : 440, 15);
 		}
 		Box(Go("HiddenPlace", null, 86, 2), 4, 4, true).gameObject.AddComponent<HiddenPlaceTrigger>();
 		for (int i = 0; i < 2; i++) {

@@ -2,6 +2,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static class Program {
@@ -18,7 +19,7 @@ public static class Program {
 				if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
 				any = true;
 				Console.WriteLine("> " + line.Trim());
-				Command(line.Trim().Split(' '));
+				Command(Array.ConvertAll(Regex.Split(line.Trim(), " (?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)"), x => x.Trim('"')));
 			}
 		}
 		if (!any) Wait(35f);

@@ -70,6 +70,7 @@ public class BossTests : GameTest {
 		EngineHost.SetAxis("Horizontal", 0);
 		Run(0.3f);
 		Assert.False(Find("CageDoor").GetComponent<Collider2D>().enabled);
+		Assert.Equal(37, Camera.main.transform.position.x + 8 * Camera.main.aspect, 1);
 		EngineHost.PressButton("Action");
 		Run(0.4f);
 		Assert.Null(Find("CageDede"));

@@ -180,6 +180,23 @@ public class LevelTests : GameTest {
 	}
 
 	[Fact]
+	public void Camera_FollowsThePlayerStopsAtTheSectionsEdgeAndSwitchesSectionAtTheCaveDoor() {
+		Load();
+		Transform cam = Camera.main.transform;
+		At(30);
+		Assert.Equal(30, cam.position.x, 1);
+		At(113);
+		Assert.Equal(121 - 5 * Camera.main.aspect, cam.position.x, 1);
+		At(80);
+		Program.Command(new[] { "touch", "CaveDoor_A" });
+		Run(0.5f);
+		Assert.Equal(195, cam.position.x, 1);
+		Program.Command(new[] { "touch", "CaveDoor_B" });
+		Run(0.5f);
+		Assert.Equal(80, cam.position.x, 1);
+	}
+
+	[Fact]
 	public void Doors_TheKeyDoorStaysShutWithoutTheKey() {
 		Load();
 		At(70);
