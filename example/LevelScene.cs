@@ -3,9 +3,9 @@
 // Layout (ground top at y 0): spikes x 0, life 2.5, spawn 5, coins 7-8, mana 9.5, key 11, ledge 12-15 (top 2),
 // wall 21-24 (top 4, double jump), one-way platform 28-32 (top 2), jump pad 36-38, mud 42-50, ice 50-60, box 62,
 // lever 66 and the gate it lifts 69, key door 74, cave door 80 (pair at 195), hidden place 84-88, chest 92, cages 96
-// and 99, end of level 115; the cave (x 190-230) holds the third cage, a mana shrine, a moving platform, a trap ground
-// and a low-gravity zone. The camera follows the player inside the first section's bounds (x -1 to 121) or the
-// second's, the cave and the enemies' stretch (x 185 to 440).
+// and 99, a flippable platform 101-103 (top 2.25), end of level 115; the cave (x 190-230) holds the third cage, a mana
+// shrine, a moving platform, a trap ground and a low-gravity zone. The camera follows the player inside the first
+// section's bounds (x -1 to 121) or the second's, the cave and the enemies' stretch (x 185 to 440).
 using UnityEngine;
 
 public static partial class Scenes {
@@ -114,6 +114,20 @@ public static partial class Scenes {
 		Breakable("Cage_0", 96, 1, 1.5f, 2, 10).gameObject.AddComponent<CageState>();
 		Breakable("Cage_1", 99, 1, 1.5f, 2, 10).gameObject.AddComponent<CageState>();
 		Box(Go("EndOfLevel", null, 115, 2), 2, 4, true).gameObject.AddComponent<EndOfLevelTrigger>();
+		GameObject flip = Go("FlippablePlatform", null, 102, 2);
+		SpriteRenderer flipSprites = Art(flip);
+		GameObject edge = Go("_Edge", flip, 0, 0);
+		edge.layer = 8;
+		edge.AddComponent<EdgeCollider2D>().points = new[] { new Vector2(-1, 0), new Vector2(1, 0) };
+		flip.AddComponent<FlippablePlatform>();
+		BasicRotate turn = flip.AddComponent<BasicRotate>();
+		turn.transformToRotate = flipSprites.transform;
+		turn.speed = 1;
+		turn.angle = 180;
+		turn.waitOnForwardCurveEnd = turn.waitOnBackwardCurveEnd = 2;
+		turn.forwardCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
+		turn.backwardCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0));
+		flip.AddComponent<ActivateByCamera>();
 
 		// The cave
 		Ground("CaveGround", 185, 235, 0);

@@ -34,7 +34,7 @@ public static partial class Scenes {
 		g.logo = MenuPrefab("Logo", null, typeof(MeshRenderer));
 		g.backGround = MenuPrefab("Background", null, typeof(MeshRenderer));
 		g.silhouetteGround = MenuPrefab("SilhouetteGround", null, typeof(MeshRenderer));
-		g.silhouetteXolan = MenuPrefab("SilhouetteXolan", null, typeof(MeshRenderer));
+		g.silhouetteXolan = MenuPrefab("Silhouette", null, typeof(MeshRenderer));
 		g.moon = MenuPanel("MoonPanel", typeof(MoonPanelControl));
 		g.tapToStartButton = MenuButton("TapToStartButton", typeof(TapToStartButtonControl));
 		MenuText("TapToStartText", "", g.tapToStartButton, typeof(OpeningStartText), typeof(TextFlashEffect));
@@ -115,11 +115,10 @@ public static partial class Scenes {
 		g.currentGoldCountPanel = MenuPanel("CurrentGoldCountPanel", typeof(CurrentGoldCountPanel));
 		g.cardsWarningPanel = MenuPanel("CardsWarningPanel", typeof(CardsWarningPanel));
 		for (int i = 0; i < 10; i++) {
-			GameObject small = g.cardsSmall[i] = MenuButton("CardSmall_" + i, typeof(CardSmallControl));
-			CardSmallControl s = small.GetComponent<CardSmallControl>();
+			GameObject small = g.cardsSmall[i] = MenuPrefab("CardSmall_" + i, null, typeof(MeshRenderer));
+			CardSmallControl s = MenuButton("Front", typeof(CardSmallControl), small).GetComponent<CardSmallControl>();
 			s.root = small;
 			s.cardBackface = small.GetComponent<MeshRenderer>();
-			MenuPrefab("Front", small, typeof(MeshRenderer));
 			GameObject big = g.cardsBig[i] = MenuPrefab("CardBig_" + i, null, typeof(CardBigControl));
 			CardBigControl b = big.GetComponent<CardBigControl>();
 			b.cardBackFaceG = MenuPrefab("Back", big, typeof(MeshRenderer));

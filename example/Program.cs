@@ -39,8 +39,8 @@ public static class Program {
 			case "tap": Tap(w[1]); break;
 			case "touch": Touch(w[1]); break;
 			case "show": Show(w[1]); break;
-			case "drag": EngineHost.Drag(GameObject.Find(w[1]), new Vector3(Num(w[2]), Num(w[3]), 0)); break;
-			case "hold": EngineHost.Hold(GameObject.Find(w[1]), Num(w[2])); break;
+			case "drag": if (Found(w[1])) EngineHost.Drag(GameObject.Find(w[1]), new Vector3(Num(w[2]), Num(w[3]), 0)); break;
+			case "hold": if (Found(w[1])) EngineHost.Hold(GameObject.Find(w[1]), Num(w[2])); break;
 			case "swipe": Swipe(Num(w[1])); break;
 			case "joystick": EngineHost.joystickNames = w.Length > 1 ? new[] { w[1] } : new string[0]; break;
 			case "focus": EngineHost.SendToAll("OnApplicationFocus", w[1] == "on"); break;
@@ -56,6 +56,12 @@ public static class Program {
 
 	public static void Wait(float seconds) {
 		for (float t = 0; t < seconds && !EngineHost.quitRequested; t += EngineHost.frameTime) EngineHost.Step();
+	}
+
+	static bool Found(string name) {
+		if (GameObject.Find(name) != null) return true;
+		Console.WriteLine("no object " + name);
+		return false;
 	}
 
 	static void Tap(string name) {

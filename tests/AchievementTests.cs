@@ -14,7 +14,7 @@ public class AchievementTests : ServiceTest {
 		Run(1f);
 		EngineHost.PressMouseButton(0);
 		Run(0.5f);
-		Tap("CardSmall_" + id);
+		Tap("CardSmall_" + id + "/Front");
 		Run(0.5f);
 		Tap("CardBig_" + id + "/BuyButton");
 		Run(0.5f);

@@ -34,10 +34,11 @@ public class AdTests : ServiceTest {
 	}
 
 	[Fact]
-	public void WithAdFreeModeRestoredNoAdIsSetUpOrAskedFor() {
-		EngineHost.AddOwnedPurchase("com.Galnedor.SwordOfXolan", "swordofxolan_remove_ad", Prime31.GooglePurchase.GooglePurchaseState.Purchased);
+	public void WithAdFreeModeBoughtNoAdIsSetUpOrAskedForInTheNextRun() {
+		EngineHost.NextPurchaseSucceeds();
 		Menu();
-		Run(0.2f);
+		Tap("RemoveAdButton(Clone)");
+		Run(1f);
 		Restart();
 		EngineHost.LoadScene("StartUp");
 		Level();

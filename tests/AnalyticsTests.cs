@@ -51,7 +51,7 @@ public class AnalyticsTests : ServiceTest {
 		Run(1f);
 		EngineHost.PressMouseButton(0);
 		Run(0.5f);
-		Tap("CardSmall_3");
+		Tap("CardSmall_3/Front");
 		Run(0.5f);
 		Tap("CardBig_3/BuyButton");
 		Assert.Equal(new[] { "[MainMenu] Design Cards:HintForHiddenPlaces 3", "[MainMenu] Design Cards:Total 1" }, EngineHost.analyticsEvents);

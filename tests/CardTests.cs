@@ -6,7 +6,7 @@ public class CardTests : MenuTest {
 		Menu();
 		Tap("CardsButton(Clone)");
 		Run(1f);
-		Tap("CardSmall_" + id);
+		Tap("CardSmall_" + id + "/Front");
 		Run(0.5f);
 	}
 
@@ -18,6 +18,7 @@ public class CardTests : MenuTest {
 		Tap("CardBig_3/BuyButton");
 		Assert.Equal("500", Find("CurrentGoldCount(Clone)").GetComponent<SpriteText>().Text);
 		Assert.True(Find("CardBig_3/Front").activeSelf);
+		Assert.False(Find("CardSmall_3").GetComponent<MeshRenderer>().enabled);
 		Restart();
 		Assert.Equal(500, SaveData.GetInt("SavedGoldCount"));
 		Assert.True(SaveData.GetBool("Card_3_Acquired"));
@@ -53,6 +54,9 @@ public class CardTests : MenuTest {
 		Assert.False(In("CardInformationPanel(Clone)"));
 		Assert.True(Find("CardBig_5/Front").activeSelf);
 		Assert.True(Find("CardBig_4/Back").activeSelf);
+		Assert.False(Find("CardSmall_5").GetComponent<MeshRenderer>().enabled);
+		Assert.True(Find("CardSmall_5/Front").GetComponent<MeshRenderer>().enabled);
+		Assert.True(Find("CardSmall_4").GetComponent<MeshRenderer>().enabled);
 		Menu();
 		Tap("CardsButton(Clone)");
 		Run(1f);

@@ -58,7 +58,7 @@ public class LevelTests : GameTest {
 	}
 
 	[Fact]
-	public void Move_JumpsUpThroughTheOneWayPlatformAndDropsDownThroughIt() {
+	public void Move_ThroughTheOneWayPlatformAndOffTheFlippablePlatformWhileItTurns() {
 		Load();
 		At(30);
 		Press("Jump", 1);
@@ -67,6 +67,14 @@ public class LevelTests : GameTest {
 		Press("Jump", 0.6f);
 		Assert.Equal(1, Player.position.y, 2);
 		Assert.True(Body.State.IsGrounded);
+		EngineHost.SetAxis("Vertical", 0);
+		At(102);
+		Run(1.2f);
+		At(102, 3.5f);
+		Run(0.5f);
+		Assert.Equal(3.25f, Player.position.y, 2);
+		Run(2);
+		Assert.Equal(1, Player.position.y, 2);
 	}
 
 	[Fact]

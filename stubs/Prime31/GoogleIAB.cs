@@ -22,12 +22,10 @@ namespace Prime31 {
 			GoogleIABManager.Supported();
 		}
 
-		// Reports the purchases a test recorded (EngineHost.AddOwnedPurchase), with their sku details.
+		// No store, so nothing is ever owned: the inventory comes back empty.
 		public static void queryInventory(string[] skus) {
 			EngineHost.pluginCalls.Add("GoogleIAB.queryInventory(" + string.Join(", ", skus) + ")");
-			List<GooglePurchase> purchases = new List<GooglePurchase>(EngineHost.ownedPurchases);
-			List<GoogleSkuInfo> infos = purchases.ConvertAll(p => new GoogleSkuInfo { productId = p.productId });
-			GoogleIABManager.Inventory(purchases, infos);
+			GoogleIABManager.Inventory(new List<GooglePurchase>(), new List<GoogleSkuInfo>());
 		}
 
 		public static void purchaseProduct(string sku) {

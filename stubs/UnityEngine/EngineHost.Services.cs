@@ -1,6 +1,5 @@
 // Host side of the stand-ins for EZ GUI, Prime31, GameAnalytics and the Android bridge: what tests and the start drive and read.
 using System.Collections.Generic;
-using Prime31;
 
 namespace UnityEngine {
 	public static partial class EngineHost {
@@ -10,7 +9,6 @@ namespace UnityEngine {
 		// GameAnalytics events as given, e.g. "[World1_01] Design Player:Death".
 		public static readonly List<string> analyticsEvents = new List<string>();
 		internal static readonly HashSet<string> paidLevels = new HashSet<string>();
-		internal static readonly List<GooglePurchase> ownedPurchases = new List<GooglePurchase>();
 		internal static bool purchaseArmed, gameServicesSignedIn;
 
 		// Taps a control as a finger would: PRESS, then TAP, through its IUIObject. Ignored (false)
@@ -78,22 +76,16 @@ namespace UnityEngine {
 			purchaseArmed = true;
 		}
 
-		// A purchase that GoogleIAB.queryInventory will report (with its sku details).
-		public static void AddOwnedPurchase(string packageName, string productId, GooglePurchase.GooglePurchaseState state) {
-			ownedPurchases.Add(new GooglePurchase { packageName = packageName, productId = productId, purchaseState = state });
-		}
-
 		public static void SignInGameServices() {
 			gameServicesSignedIn = true;
 		}
 
-		// Back to a fresh device: no calls, no events, nothing paid, owned or signed in.
+		// Back to a fresh device: no calls, no events, nothing paid or signed in.
 		public static void ResetServices() {
 			androidCalls.Clear();
 			pluginCalls.Clear();
 			analyticsEvents.Clear();
 			paidLevels.Clear();
-			ownedPurchases.Clear();
 			purchaseArmed = gameServicesSignedIn = false;
 			GA_Queue.pending.Clear();
 			GA_Queue.area = null;
