@@ -39,8 +39,8 @@ public static class Program {
 			case "tap": Tap(w[1]); break;
 			case "touch": Touch(w[1]); break;
 			case "show": Show(w[1]); break;
-			case "drag": if (Found(w[1])) EngineHost.Drag(GameObject.Find(w[1]), new Vector3(Num(w[2]), Num(w[3]), 0)); break;
-			case "hold": if (Found(w[1])) EngineHost.Hold(GameObject.Find(w[1]), Num(w[2])); break;
+			case "drag": if (Named(w[1]) is GameObject d) EngineHost.Drag(d, new Vector3(Num(w[2]), Num(w[3]), 0)); break;
+			case "hold": if (Named(w[1]) is GameObject h) EngineHost.Hold(h, Num(w[2])); break;
 			case "swipe": Swipe(Num(w[1])); break;
 			case "joystick": EngineHost.joystickNames = w.Length > 1 ? new[] { w[1] } : new string[0]; break;
 			case "focus": EngineHost.SendToAll("OnApplicationFocus", w[1] == "on"); break;
@@ -58,15 +58,16 @@ public static class Program {
 		for (float t = 0; t < seconds && !EngineHost.quitRequested; t += EngineHost.frameTime) EngineHost.Step();
 	}
 
-	static bool Found(string name) {
-		if (GameObject.Find(name) != null) return true;
-		Console.WriteLine("no object " + name);
-		return false;
+	// The named object, or null once "no object NAME" is printed.
+	static GameObject Named(string name) {
+		GameObject go = GameObject.Find(name);
+		if (go == null) Console.WriteLine("no object " + name);
+		return go;
 	}
 
 	static void Tap(string name) {
-		GameObject go = GameObject.Find(name);
-		if (go == null) { Console.WriteLine("no object " + name); return; }
+		GameObject go = Named(name);
+		if (go == null) return;
 		EngineHost.Tap(go);
 		Wait(EngineHost.frameTime * 2);
 	}
@@ -94,8 +95,8 @@ public static class Program {
 
 	// Where an object is, the sprite it shows, its icons shown, its text, its panel's state and the music it plays.
 	static void Show(string name) {
-		GameObject go = GameObject.Find(name);
-		if (go == null) { Console.WriteLine("no object " + name); return; }
+		GameObject go = Named(name);
+		if (go == null) return;
 		SpriteRenderer r = go.GetComponentInChildren<SpriteRenderer>();
 		MeshRenderer[] m = go.GetComponentsInChildren<MeshRenderer>();
 		SpriteText t = go.GetComponentInChildren<SpriteText>();

@@ -2,10 +2,14 @@ using UnityEngine;
 using Xunit;
 
 public class CardTests : MenuTest {
-	void OpenCard(int id) {
+	static void OpenCards() {
 		Menu();
 		Tap("CardsButton(Clone)");
 		Run(1f);
+	}
+
+	static void OpenCard(int id) {
+		OpenCards();
 		Tap("CardSmall_" + id + "/Front");
 		Run(0.5f);
 	}
@@ -45,9 +49,7 @@ public class CardTests : MenuTest {
 	[Fact]
 	public void TheHelpPanelShowsOnTheFirstVisitOnlyAndBoughtCardsShowTheirFace() {
 		SaveData.SetBool("Card_5_Acquired", true);
-		Menu();
-		Tap("CardsButton(Clone)");
-		Run(1f);
+		OpenCards();
 		Assert.True(In("CardInformationPanel(Clone)"));
 		EngineHost.PressMouseButton(0);
 		Run(0.5f);
@@ -57,9 +59,7 @@ public class CardTests : MenuTest {
 		Assert.False(Find("CardSmall_5").GetComponent<MeshRenderer>().enabled);
 		Assert.True(Find("CardSmall_5/Front").GetComponent<MeshRenderer>().enabled);
 		Assert.True(Find("CardSmall_4").GetComponent<MeshRenderer>().enabled);
-		Menu();
-		Tap("CardsButton(Clone)");
-		Run(1f);
+		OpenCards();
 		Assert.False(In("CardInformationPanel(Clone)"));
 	}
 }
