@@ -42,7 +42,7 @@ public static class Program {
 			case "drag": if (Named(w[1]) is GameObject d) EngineHost.Drag(d, new Vector3(Num(w[2]), Num(w[3]), 0)); break;
 			case "hold": if (Named(w[1]) is GameObject h) EngineHost.Hold(h, Num(w[2])); break;
 			case "swipe": Swipe(Num(w[1])); break;
-			case "joystick": EngineHost.joystickNames = w.Length > 1 ? new[] { w[1] } : new string[0]; break;
+			case "joystick": EngineHost.joystickNames = new[] { w.Length > 1 ? w[1] : "" }; break;
 			case "focus": EngineHost.SendToAll("OnApplicationFocus", w[1] == "on"); break;
 			case "sounds": Console.WriteLine("sounds: " + string.Join(", ", EngineHost.playedClips)); EngineHost.playedClips.Clear(); break;
 			case "calls": Console.WriteLine("calls: " + string.Join(", ", EngineHost.pluginCalls)); EngineHost.pluginCalls.Clear(); break;

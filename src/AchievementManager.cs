@@ -346,7 +346,8 @@ public class AchievementManager : MonoBehaviour {
 
 	void IncrementAchievementSucceededEvent (string achievementId, bool newlyUnlocked)
 	{
-		PlayGameServices.unlockAchievement(achievementId, true);
+		if (newlyUnlocked)
+			PlayGameServices.unlockAchievement(achievementId, true);
 	}
 
 	void Pause (bool paused)
@@ -413,20 +414,22 @@ public class AchievementManager : MonoBehaviour {
 	void BreakBoxes () {
 		_destroyedBoxCount++;
 
-		// Reports only when the running count equals the threshold exactly, not on each break.
+		// Reports only when the running count equals the threshold exactly, not on each break. It
+		// saves this level's breaks so far, which completes it, so the level's end adds none again.
 		if(_destroyedBoxCount == _achievement["BreakBoxesAndVases"].threshold)
 		{
-			AchievementState (_achievement["BreakBoxesAndVases"],1);
+			AchievementState (_achievement["BreakBoxesAndVases"], _destroyedBoxCount - _startUpDestroyedBoxesCount);
 		}
 	}
 
 	void KillEnemy () {
 		_killedEnemyCount++;
 
-		// Reports only when the running count equals the threshold exactly, not on each kill.
+		// Reports only when the running count equals the threshold exactly, not on each kill. It
+		// saves this level's kills so far, which completes it, so the level's end adds none again.
 		if(_killedEnemyCount == _achievement["KillEnemies"].threshold)
 		{
-			AchievementState (_achievement["KillEnemies"], 1);
+			AchievementState (_achievement["KillEnemies"], _killedEnemyCount - _startUpKilledEnemyCount);
 		}
 	}
 

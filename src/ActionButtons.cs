@@ -43,6 +43,9 @@ public class ActionButtons : MonoBehaviour {
 	
 	private Vector3 _firstTouchPoint;
 	private Vector3 _buttonsFirstPosition;
+
+	private bool _attackButtonWasActive;
+	private bool _spellAttackButtonWasActive;
 	#endregion
 	
 	#region Unity events
@@ -206,7 +209,8 @@ public class ActionButtons : MonoBehaviour {
 	}
 	
 	private void ConfigureDelegate(ref POINTER_INFO ptr) {
-		FindNearestTransform(ptr.hitInfo.point);
+		// The button is picked when the drag starts, so passing near another one doesn't switch it.
+		if(_firstTouchPoint == Vector3.zero) FindNearestTransform(ptr.hitInfo.point);
 		
 		// Press, hold and drag all move the button under the finger.
 		if(ptr.evt == POINTER_INFO.INPUT_EVENT.PRESS || ptr.evt == POINTER_INFO.INPUT_EVENT.NO_CHANGE || ptr.evt == POINTER_INFO.INPUT_EVENT.DRAG) {
@@ -275,6 +279,9 @@ public class ActionButtons : MonoBehaviour {
 	#endregion
 	
 	private void EnterEditMode() {
+		// Leaving edit mode shows only the buttons shown before it, so locked ones stay hidden.
+		_attackButtonWasActive = attackButton.gameObject.activeSelf;
+		_spellAttackButtonWasActive = spellAttackButton.gameObject.activeSelf;
 		jumpButton.gameObject.SetActive(false);
     attackButton.gameObject.SetActive(false);
     spellAttackButton.gameObject.SetActive(false);
@@ -286,8 +293,8 @@ public class ActionButtons : MonoBehaviour {
 	
 	private void ExitEditMode() {
 		jumpButton.gameObject.SetActive(true);
-    attackButton.gameObject.SetActive(true);
-    spellAttackButton.gameObject.SetActive(true);
+    attackButton.gameObject.SetActive(_attackButtonWasActive);
+    spellAttackButton.gameObject.SetActive(_spellAttackButtonWasActive);
 		
 		jumpButtonConfigure.gameObject.SetActive(false);
     attackButtonConfigure.gameObject.SetActive(false);

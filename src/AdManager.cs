@@ -183,9 +183,15 @@ public class AdManager : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// Shows a ready interstitial first and quits when it is dismissed; with none ready it quits at once.
+	/// </summary>
 	void Quit () {
 		_isQuitting = true;
-		QuitTheGame();
+		if (ChartboostAndroid.hasCachedInterstitial (_cacheLocation) || AdMobAndroid.isInterstitialReady ())
+			ShowAd ();
+		else
+			QuitTheGame();
 	}
 
 	void DestroyObject () {

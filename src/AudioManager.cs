@@ -10,6 +10,7 @@ public class AudioManager : UnitySingleton<AudioManager>
     {
         public AudioSource source { get; set; }
         public float defaultVolume { get; set; }
+        public bool paused { get; set; }
     }
 
     private Transform _audioClipHolder;
@@ -125,6 +126,7 @@ public class AudioManager : UnitySingleton<AudioManager>
     {
         for (int i = 0; i < _activeSfx.Count; i++)
         {
+            _activeSfx[i].paused = _activeSfx[i].source.isPlaying;
             _activeSfx[i].source.Pause();
         }
     }
@@ -133,7 +135,7 @@ public class AudioManager : UnitySingleton<AudioManager>
     {
         for (int i = 0; i < _activeSfx.Count; i++)
         {
-            if (!_activeSfx[i].source.isPlaying)
+            if (_activeSfx[i].paused && !_activeSfx[i].source.isPlaying)
             {
                 _activeSfx[i].source.Play();
             }
@@ -171,10 +173,11 @@ public class AudioManager : UnitySingleton<AudioManager>
         _lastPlayedSource = audioSource;
         _lastPlayedTime = Time.time;
 
-        // Looping sources are never auto-destroyed; they stay until Stop is called on them.
+        // Looping sources are never auto-destroyed; they stay until Stop is called on them. A lower
+        // pitch plays the clip for longer.
         if (!loop)
         {
-            Destroy(container, clip.length);
+            Destroy(container, clip.length / pitch);
         }
 
         // The tracked entry is kept even for a source that was not started, and it is pruned only
@@ -182,7 +185,7 @@ public class AudioManager : UnitySingleton<AudioManager>
         _activeSfx.Add(new ClipInfo()
             {
                 source = audioSource,
-                defaultVolume = (volume * _masterSfxVolume)
+                defaultVolume = volume
             });
 
         return audioSource;
@@ -192,9 +195,7 @@ public class AudioManager : UnitySingleton<AudioManager>
     {
         for (int i = 0; i < _activeSfx.Count; i++)
         {
-            // This multiplies the current volume rather than setting it from defaultVolume, so
-            // muting with 0 leaves active sources at 0 even after a later call with 1.
-            _activeSfx[i].source.volume *= masterVolume;
+            _activeSfx[i].source.volume = _activeSfx[i].defaultVolume * masterVolume;
         }
 
         this._masterSfxVolume = masterVolume;

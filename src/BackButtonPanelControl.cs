@@ -74,6 +74,8 @@ public class BackButtonPanelControl : MonoBehaviour{
 	private void PanelDismissBack(){
 		if( _panelActive ){
 			_panelActive = false;
+			// A bring-in still waiting its half second is cancelled too.
+			StopCoroutine( "BringInForward" );
 			_uiPanel.StartTransition( "Dismiss Back" );
 		}
 	}

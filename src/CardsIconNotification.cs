@@ -64,7 +64,9 @@ public class CardsIconNotification : MonoBehaviour
 		if (this._currentGold >= 1500 && SaveData.GetInt("CurrentCardCount", 0) < this._totalCardCount)
 		{
 			this._doAnimate = true;
-			// Started by name so StopCoroutine with the same string can stop it.
+			// Started by name so StopCoroutine with the same string can stop it; a running flash is
+			// stopped first so only one runs.
+			base.StopCoroutine("FlashNotificationIcon");
 			base.StartCoroutine("FlashNotificationIcon");
 		}
 		else

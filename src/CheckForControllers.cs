@@ -30,7 +30,8 @@ public class CheckForControllers : MonoBehaviour {
 	/// </summary>
 	private IEnumerator CheckForControllersRoutine() {
 		while(true) {
-			string[] controllers = Input.GetJoystickNames();
+			// An unplugged controller may leave an empty name in its slot, so only named ones count.
+			string[] controllers = System.Array.FindAll(Input.GetJoystickNames(), name => name != "");
 			if(joystickConnected == false && controllers.Length > 0) {
 				joystickConnected = true;
 				if(OnConnectedJoystick != null) OnConnectedJoystick(true);

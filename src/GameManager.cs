@@ -419,8 +419,7 @@ public class GameManager : UnitySingleton<GameManager>
 				// total villager count
 				int totalVillagerCount = SaveData.GetInt("TotalVillagerCount", 0);
 				// Adds one for each villager found during this play only, not counting saved
-				// finds; replaying a level and finding the same villager again increases the total
-				// again.
+				// finds; a saved villager's cage is gone on replay, so it can't be found again.
 				SaveData.SetInt("TotalVillagerCount", totalVillagerCount + ((villagers[i].foundVillager) ? 1 : 0));
 			}
 		}

@@ -1040,13 +1040,14 @@ public class GuiManagerMainMenu : UnitySingleton<GuiManagerMainMenu>
 			SaveData.SetInt ("SeedNumber", seed, true); //set seed number on save data
 		}
 
+		// This sets the global UnityEngine.Random state, so later random calls anywhere in the
+		// game follow from this seed.
+		UnityEngine.Random.seed = seed; //set random seed
+
        // Walks from the last index down to 1, swapping each slot with an index in the range 0 to
        // first-1. An array with one element or none is left as it is.
        for (int first = array.Length -1; first > 0; first--) //for adjacent first and second positions
         {
-			// This sets the global UnityEngine.Random state, so later random calls anywhere in the
-			// game follow from this seed.
-			UnityEngine.Random.seed = seed; //set random seed
 			int second = UnityEngine.Random.Range (0, first); //set second postion randomly between 0 and first
 			GameObject temp = array[first]; //set temporary 
 			array[first] = array[second]; //set first and second positions adjan`cently

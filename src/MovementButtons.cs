@@ -134,8 +134,8 @@ public class MovementButtons : MonoBehaviour {
     }
 
     private void ConfigureDelegate( ref POINTER_INFO ptr ) {
-        // Check which button was pressed, assign it, plus other effects.
-        FindNearestTransform( ptr.hitInfo.point );
+        // Check which button was pressed when the drag starts, so passing near another one doesn't switch it.
+        if ( _firstTouchPoint == Vector3.zero ) FindNearestTransform( ptr.hitInfo.point );
 
         #region Press, Move, or other button event
         // If press, held without change, or drag.

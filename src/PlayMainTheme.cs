@@ -42,6 +42,7 @@ public class PlayMainTheme : MonoBehaviour {
 	/// Picks the clip from the level prefix. An unmatched prefix leaves the previous clip in place.
 	/// </summary>
 	void GetAudioSource () {
+		_levelPrefixName = UnitySingleton<GameManager>.Instance.levelPrefixName;
 		switch (UnitySingleton<GameManager>.Instance.levelPrefixName) 
 		{
 		case "World1":

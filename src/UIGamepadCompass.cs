@@ -82,16 +82,16 @@ public class UIGamepadCompass : MonoBehaviour
 
         if (scrollList != null)
         {
-            // In a horizontal list RIGHT steps to the lower index and LEFT to the higher one.
+            // In a horizontal list RIGHT steps to the higher index and LEFT to the lower one.
             if (scrollList.orientation == UIScrollList.ORIENTATION.HORIZONTAL)
             {
                 if (dir == UIGamepadManager.GAMEPAD_DIRECTION.RIGHT)
                 {
-                    nextObj = GetNextListItem(-1);
+                    nextObj = GetNextListItem(1);
                 }
                 else if (dir == UIGamepadManager.GAMEPAD_DIRECTION.LEFT)
                 {
-                    nextObj = GetNextListItem(1);
+                    nextObj = GetNextListItem(-1);
                 }
             }
 

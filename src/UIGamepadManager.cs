@@ -85,6 +85,7 @@ public class UIGamepadManager : MonoBehaviour {
     private bool                useGamepadIfAvailable = true;
     private UIManager           uiManager;
     private AutoSpriteControlBase activeControl;
+    private AutoSpriteControlBase pressedControl;
     private UIGamepadCompass    activeCompass;
     
     private Dictionary<int,UIGamepadInfo> infoDict;
@@ -101,8 +102,8 @@ public class UIGamepadManager : MonoBehaviour {
         hotkeys = new List<HotkeyInfo>();
         ptr = new POINTER_INFO();
         // Sampled once; a controller plugged in later is only picked up through stick movement in
-        // CheckActiveInputMethod.
-        gamepadAvailable = ( Input.GetJoystickNames().Length > 0 ) ? true : false;
+        // CheckActiveInputMethod. An unplugged controller may leave an empty name, which doesn't count.
+        gamepadAvailable = ( System.Array.FindAll( Input.GetJoystickNames(), name => name != "" ).Length > 0 ) ? true : false;
         
         if ( useGamepadIfAvailable )
         {
@@ -162,8 +163,8 @@ public class UIGamepadManager : MonoBehaviour {
     }
     
     /// <summary>
-    /// Moves focus to the object: the new control gets MOVE first, then the previous one gets
-    /// MOVE_OFF. The first object ever passed in is remembered as a fallback target even when the
+    /// Moves focus to the object: the new control gets MOVE first, then the previous one, if another,
+    /// gets MOVE_OFF. The first object ever passed in is remembered as a fallback target even when the
     /// gamepad is not in use.
     /// </summary>
     public void HoverFocusTo( GameObject focusObject )
@@ -258,7 +259,7 @@ public class UIGamepadManager : MonoBehaviour {
         	    info.lastHoveredListButton = (UIListButton)activeControl;
         	}
         }
-        if ( unfocusedControl != null )
+        if ( unfocusedControl != null && unfocusedControl != newControl )
         {
             RemoveHoverFrom( unfocusedControl );
         }
@@ -306,7 +307,7 @@ public class UIGamepadManager : MonoBehaviour {
             return;
         }
         // Repeating buttons get PRESS instead of TAP so they keep firing until ReleaseButton on
-        // Fire1 up.
+        // Fire1 or hotkey up.
         if ( control is UIButton )
         {
             UIButton button = (UIButton)control;
@@ -513,19 +514,26 @@ public class UIGamepadManager : MonoBehaviour {
                 {
                     HandleTap( hotkeys[i].control );
                 }
+                else
+                if ( Input.GetButtonUp( hotkeys[i].trigger ) && hotkeys[i].control is UIButton && ((UIButton)hotkeys[i].control).repeat )
+                {
+                    ReleaseButton( (UIButton)hotkeys[i].control );
+                }
             }
 
 
             if ( Input.GetButtonDown( "Fire1" ) )
             {
+                pressedControl = activeControl;
                 HandleTap( activeControl );
             }
             else
             if ( Input.GetButtonUp( "Fire1" ) )
             {
-                if ( activeControl is UIButton )
+                // The release goes to the control that Fire1 pressed, even if focus moved since.
+                if ( pressedControl is UIButton )
                 {
-                    ReleaseButton( (UIButton)activeControl );
+                    ReleaseButton( (UIButton)pressedControl );
                 }
             }
 	    }

@@ -88,6 +88,7 @@ public class AchievementTests : ServiceTest {
 		Assert.Equal(1, Count("ALL_CARDS"));
 		Assert.False(Complete("ALL_CARDS"));
 		Assert.Contains("PlayGameServices.incrementAchievement(YOUR_ACHIEVEMENT_ID_ALL_CARDS, 1)", Reports());
+		Assert.DoesNotContain("PlayGameServices.unlockAchievement(YOUR_ACHIEVEMENT_ID_ALL_CARDS)", Reports());
 	}
 
 	[Theory]

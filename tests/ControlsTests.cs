@@ -37,7 +37,8 @@ public class ControlsTests : LevelFlowTest {
 		Assert.False(Find("SwipeDownSign/Finger").GetComponent<SpriteRenderer>().enabled);
 		Assert.False(Find("ControlsButton(Clone)").GetComponent<BoxCollider>().enabled);
 		Assert.Null(Find("QuitButton(Clone)").GetComponent<UIGamepadCompass>().nextDown);
-		EngineHost.joystickNames = new string[0];
+		// Unplugged, as Unity leaves it: an empty name in the slot.
+		EngineHost.joystickNames = new[] { "" };
 		Run(1);
 		Assert.NotNull(Find("LeftArrow(Clone)"));
 		Assert.False(Find("NextLevelButton(Clone)/ALetter").GetComponent<MeshRenderer>().enabled);
@@ -51,6 +52,12 @@ public class ControlsTests : LevelFlowTest {
 		Assert.Null(GameObject.Find("AttackControl"));
 		Assert.Null(GameObject.Find("SpellAttackControl"));
 		Assert.True(SaveData.GetBool("PlayedBefore_Level1"));
+		Press("Escape");
+		Tap("ControlsButton(Clone)");
+		Tap("ConfirmButton(Clone)");
+		Assert.Null(GameObject.Find("AttackControl"));
+		Assert.Null(GameObject.Find("SpellAttackControl"));
+		Press("Escape");
 		At(13, 3);
 		Assert.NotNull(Find("AttackControl"));
 		At(60);

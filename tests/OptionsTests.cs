@@ -47,5 +47,11 @@ public class OptionsTests : MenuTest {
 		EngineHost.playedClips.Clear();
 		Tap("MusicOnOffButton(Clone)");
 		Assert.Equal(new[] { "Button:1" }, EngineHost.playedClips);
+		// Off and on again while the button's sound still plays: every sound comes back to full volume.
+		EngineHost.Tap(Find("SfxOnOffButton(Clone)"));
+		EngineHost.Tap(Find("SfxOnOffButton(Clone)"));
+		AudioSource[] playing = GameObject.FindGameObjectWithTag("SfxHolder").GetComponentsInChildren<AudioSource>();
+		Assert.Equal(3, playing.Length);
+		Assert.All(playing, s => Assert.Equal(1f, s.volume));
 	}
 }
