@@ -20,8 +20,9 @@ public class ActivateByPlayer : MonoBehaviour
 
 	void Awake()
 	{
-		// Make sure the activation area if not a child of another activation area
-		ActivationArea _tempActivationArea = transform.parent.GetComponentInChildren<ActivationArea>();
+		// Make sure the activation area if not a child of another activation area (an object at the
+		// scene root has none)
+		ActivationArea _tempActivationArea = transform.parent != null ? transform.parent.GetComponentInChildren<ActivationArea>() : null;
 		if((_tempActivationArea) && _tempActivationArea.standalone)
 		{
 			return;

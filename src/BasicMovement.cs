@@ -146,6 +146,8 @@ public class BasicMovement : BasicAttributes
 				isGrounded = true;
 				
 				_transform.position = new Vector3(_transform.position.x, _clampedYPos, _transform.position.z);
+				// Standing still gives no displacement below, so the fall speed is cancelled here.
+				_velocity.y = 0;
 			}
 			else
 			{

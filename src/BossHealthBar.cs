@@ -12,9 +12,8 @@ public class BossHealthBar : MonoBehaviour
 	
 	public float decreaseStep //The total life bar decrease for each attack
 	{
-		// Integer division: health 50 gives 1/5, so each hit removes 0.2 of the bar; health below
-		// 10 divides by zero.
-		get{ return 1f/(health/10);}
+		// Health 50 gives 1/5, so each hit removes 0.2 of the bar; health 25 gives 0.4.
+		get{ return 1f/(health/10f);}
 	}
 	
 	public float currentScale

@@ -137,7 +137,8 @@ public class Boss_2 : MonoBehaviour {
 	/// for phase 2.
 	/// </summary>
 	void Phase1(){
-		if (_phase1JumpCount >= _phase1JumpLimit) {
+		// The switch waits until the last jump has landed, attacked and rested.
+		if (_phase1JumpCount >= _phase1JumpLimit && isGrounded && canJump) {
 			_phase1JumpCount = 0;
 			Phase1To2Switch ();
 			phase = Phase.Phase2;

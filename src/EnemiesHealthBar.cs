@@ -12,11 +12,12 @@ public class EnemiesHealthBar : MonoBehaviour
 	private float _lastActivateTime;
 	private Vector3 _localScale = Vector3.one;
 	private float _timeToFadeOut = 1f;
+	private IEnumerator _fadeOut;
 
 	public float decreaseStep //The total life bar decrease for each attack
 	{
-		// Same integer-division step as the boss bar: health 100 gives 0.1 per hit.
-		get{ return 1f/(health/10);}
+		// Same step as the boss bar: health 100 gives 0.1 per hit, health 25 gives 0.4.
+		get{ return 1f/(health/10f);}
 	}
 
 	void Start()
@@ -39,6 +40,8 @@ public class EnemiesHealthBar : MonoBehaviour
 		// Restarting the countdown on every hit keeps the bar visible until one second after the
 		// last hit.
 		StopCoroutine("CheckTime");
+		// A fade-out already under way is stopped too, so it doesn't hide the bar after this hit.
+		if (_fadeOut != null) StopCoroutine(_fadeOut);
 
 		// Enable the renzer if necessary plus optimized fade out (only need to fade in)
 		for(int i = 0; i < _spriteRenderer.Length; i++)
@@ -70,7 +73,8 @@ public class EnemiesHealthBar : MonoBehaviour
 			yield return null;
 		}
 
-		StartCoroutine(SpriteFade.FadeAlphaTo(_spriteRenderer, 0f, 0.5f, false, InterpolationType.Hermite));
+		_fadeOut = SpriteFade.FadeAlphaTo(_spriteRenderer, 0f, 0.5f, false, InterpolationType.Hermite);
+		StartCoroutine(_fadeOut);
 		
 		// Renderers are disabled only after the 0.5s fade finishes.
 		yield return new WaitForSeconds(0.5f);

@@ -32,10 +32,12 @@ public class EnemyFlyTowardsPlayer : BasicFly {
 	
 	public override void MsgActivate(bool activate)
 	{
-		// SearchPlayer starts only here, so it runs once even if the enemy is switched on again.
+		// SearchPlayer starts only here, and a running one is stopped first, so it runs once even if
+		// the enemy is switched on again.
 		if (activate && !isActive){
 			isActive = activate;
 			StartCoroutine("Fly");
+			StopCoroutine("SearchPlayer");
 			StartCoroutine("SearchPlayer");
 			
 		}

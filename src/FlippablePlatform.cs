@@ -14,9 +14,9 @@ public class FlippablePlatform : MonoBehaviour {
 	IEnumerator CheckRotation () {
 		while (true) {
 			yield return new WaitForEndOfFrame ();
-			// The collider is solid only when the sprites are fully upright or upside down; any
-			// tilt makes the platform passable.
-			_collider.enabled = (_sprites.up.y >= 1.0f || _sprites.up.y <= -1.0f);
+			// The collider is solid only when the sprites are upright or upside down, to within
+			// rounding; any tilt makes the platform passable.
+			_collider.enabled = Mathf.Approximately(Mathf.Abs(_sprites.up.y), 1.0f);
 			yield return null;
 		}
 	}

@@ -48,7 +48,9 @@ public class FreeProjectileInstantiater : MonoBehaviour {
 	void MsgActivate (bool activate) {
 		if (activate)
 			StartCoroutine ("StartFire");
-		else
+		else {
 			StopCoroutine ("StartFire");
+			StopCoroutine ("MultipleFire");
+		}
 	}
 }

@@ -8,7 +8,12 @@ public class FreezeEnemy : MonoBehaviour {
 	/// <summary>
 	/// This holds a layer index, not a bit mask, so it is compared directly with the layer.
 	/// </summary>
-	LayerMask _enemyAndObectMask = (int)LayerMask.NameToLayer("EnemiesAndObjects");
+	LayerMask _enemyAndObectMask;
+
+	// Layers can't be looked up in a field initializer, so the layer is set here.
+	void Awake() {
+		_enemyAndObectMask = (int)LayerMask.NameToLayer("EnemiesAndObjects");
+	}
 	
 	void OnTriggerEnter2D(Collider2D col) {
 		// The freeze message is sent even when there is no freezeObject; the visual is optional.

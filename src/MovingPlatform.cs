@@ -25,7 +25,7 @@ public class MovingPlatform : MonoBehaviour {
 		// Pressing P stops the rising platform's sway and moves it to world y 20.
 		if (IsGoingUp && Input.GetKeyDown (KeyCode.P)) {
 			_hasPressed = true;
-			transform.position = Vector3.up * 20;
+			transform.position = new Vector3(transform.position.x, 20, transform.position.z);
 		}
 	}
 }

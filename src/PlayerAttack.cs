@@ -10,7 +10,7 @@ using UnityEngine;
 public class PlayerAttack : MonoBehaviour {
 	public static event Action OnPlayerNormalAttack;
 
-	private LayerMask _enemiesAndObjects = 1 << LayerMask.NameToLayer("EnemiesAndObjects");
+	private LayerMask _enemiesAndObjects;
 	
 	public GameObject _spellAttackObject;
 
@@ -34,7 +34,6 @@ public class PlayerAttack : MonoBehaviour {
 	private Collider2D[] _colliders;
 	private List<GameObject> _objects = new List<GameObject>();
 	private List<GameObject> _hittedObjects = new List<GameObject>();
-	private List<GameObject> _hittedObjectsCopy = new List<GameObject>();
 
 	/// <summary>
 	/// The box starts at the player's centre and reaches forward by half the body width plus the
@@ -56,6 +55,8 @@ public class PlayerAttack : MonoBehaviour {
 	#region MonoBehavioiur callbacks
 
 	void Awake() {
+		// Layers can't be looked up in a field initializer, so the mask is set here.
+		_enemiesAndObjects = 1 << LayerMask.NameToLayer("EnemiesAndObjects");
 		_controller = GetComponent<CharacterController2D>();
 		_playerAttributes = GetComponent<PlayerAttributes>();
 		_playerAnimator = GetComponent<PlayerAnimator>();
@@ -168,9 +169,9 @@ public class PlayerAttack : MonoBehaviour {
 	}
 
 	private IEnumerator DoHit(List<GameObject> objects) {
-		// Targets are copied into a shared list because _objects is cleared after the wait, before
-		// this coroutine goes through them.
-		_hittedObjectsCopy.AddRange(objects);
+		// Targets are copied into a list of this hit's own because _objects is cleared after the
+		// wait, before this coroutine goes through them, and another sample's hit may run meanwhile.
+		List<GameObject> _hittedObjectsCopy = new List<GameObject>(objects);
 		yield return new WaitForEndOfFrame();
 
 		for (int i = 0; i < _hittedObjectsCopy.Count; i++) {

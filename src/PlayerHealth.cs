@@ -66,7 +66,7 @@ public class PlayerHealth : MonoBehaviour {
 
 		// The invincibility window starts before damage is applied, so a second event in the same
 		// frame is ignored.
-		StartCoroutine(CountDown());
+		StartCoroutine("CountDown");
 		UnitySingleton<AudioManager>.Instance.PlayOneShot(getHitSfx, 1);
 		UnitySingleton<PoolManager>.Instance.Instantiate("PlayetGetHit", transform.position, Quaternion.identity);
 		UnitySingleton<GameManager>.Instance.PlayerGetHit();
@@ -79,9 +79,11 @@ public class PlayerHealth : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// No hits are taken after the level ends, as nothing sets canGetHit back to true.
+	/// No hits are taken after the level ends: a running invincibility countdown is stopped so it
+	/// doesn't set canGetHit back to true.
 	/// </summary>
 	void EndOfLevel() {
+		StopCoroutine("CountDown");
 		canGetHit = false;
 	}
 

@@ -34,7 +34,7 @@ public class PoolManager : UnitySingleton<PoolManager>
 			}
 
 			if(poolObjects[i].count==0 || poolObjects[i].prefab==null){
-				return;
+				continue;
 			}
 			poolObjects[i].items=new GameObject[poolObjects[i].count];
 			if(poolObjects[i].includeParticleSystem){

@@ -3,15 +3,14 @@ using UnityEngine;
 public class RandomQualified {
 
 	/// <summary>
-	/// Returns the larger of two draws, which favors the upper end of the range. If min equals max,
-	/// Random.Range returns min each time, second is never less than first, and the loop never
-	/// ends.
+	/// Returns the larger of two draws, which favors the upper end of the range. A tie is accepted,
+	/// so min equal to max returns at once.
 	/// </summary>
 	public static float GetFloat(float min, float max){
 		while(true){
 			float first = Random.Range(min, max);
 			float second = Random.Range(min, max);
-			if (second < first){
+			if (second <= first){
 				return first;
 			}
 		}
@@ -19,7 +18,7 @@ public class RandomQualified {
 	
 	
 	/// <summary>
-	/// Here a tie is accepted, so min equal to max returns at once.
+	/// Here too a tie is accepted, so min equal to max returns at once.
 	/// </summary>
 	public static int GetInt(int min, int max){
 		while(true){

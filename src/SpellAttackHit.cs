@@ -7,7 +7,12 @@ public class SpellAttackHit : MonoBehaviour {
 	/// <summary>
 	/// A layer index compared with the collider's layer, not a bit mask.
 	/// </summary>
-	LayerMask _enemyAndObectMask = (int)LayerMask.NameToLayer("EnemiesAndObjects");
+	LayerMask _enemyAndObectMask;
+
+	// Layers can't be looked up in a field initializer, so the layer is set here.
+	void Awake() {
+		_enemyAndObectMask = (int)LayerMask.NameToLayer("EnemiesAndObjects");
+	}
 	
 	void OnTriggerEnter2D(Collider2D col) {
 		if (col.gameObject.layer == _enemyAndObectMask) {

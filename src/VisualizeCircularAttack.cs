@@ -29,6 +29,8 @@ public class VisualizeCircularAttack : EnemyVisualAttackDebug
 		gameObject.renderer.material = new Material(tr);	
 		gameObject.renderer.material.color = _defaultColor;
 		gameObject.transform.parent = parentTransform.FindChild("_Sprites");
+		// The primitive sphere is one unit across, so it is scaled to twice the radius.
+		gameObject.transform.localScale = Vector3.one * radius * 2;
 		
 		SetHitPlanePosition();
 	}

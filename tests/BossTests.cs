@@ -105,6 +105,19 @@ public class BossTests : GameTest {
 	}
 
 	[Fact]
+	public void TheSecondBossLandsEachOfItsFivePhase1JumpsWithAShockBeforePhase2() {
+		Boss_2 boss = Load(2, 6).GetComponent<Boss_2>();
+		GameManager.Instance.playerCanGetHit = false;
+		HashSet<GameObject> shocks = new HashSet<GameObject>();
+		for (float t = 0; t < 40 && boss.phase != Boss_2.Phase.Phase2; t += 0.05f) {
+			foreach (Boss_2_Phase_1_Projectile s in UnityEngine.Object.FindObjectsOfType(typeof(Boss_2_Phase_1_Projectile))) shocks.Add(s.gameObject);
+			Run(0.05f);
+		}
+		Assert.Equal(Boss_2.Phase.Phase2, boss.phase);
+		Assert.Equal(2 * 6, shocks.Count);
+	}
+
+	[Fact]
 	public void TheEndBringsItsPanelsInTurnThenTheMainMenu() {
 		EngineHost.LoadScene("TheEnd");
 		Run(6);

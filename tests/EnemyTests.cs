@@ -50,6 +50,27 @@ public class EnemyTests : GameTest {
 		Assert.Empty(EngineHost.errors);
 	}
 
+	[Fact]
+	public void AnEnemyAtTheSceneRootGetsItsActivationArea() {
+		Load();
+		GameObject foe = new GameObject("RootFoe");
+		foe.SetActive(false);
+		ActivateByPlayer p = foe.AddComponent<ActivateByPlayer>();
+		p.width = p.height = 4;
+		p.activationAreaObject = Find("Beetle").GetComponent<ActivateByPlayer>().activationAreaObject;
+		foe.SetActive(true);
+		Assert.Same(Find("RootFoe_Group").transform, foe.transform.parent);
+		Assert.Empty(EngineHost.errors);
+	}
+
+	[Fact]
+	public void AStandingEnemyWaitingToTurnGathersNoFallSpeed() {
+		Load();
+		At(287.5f);
+		Run(0.5f);
+		Assert.Equal(0, Find("Knight").GetComponent<EnemyStanding>().velocity.y, 2);
+	}
+
 	[Theory]
 	[InlineData("Skeleton", 265)]
 	[InlineData("Boar", 294)]
@@ -135,6 +156,11 @@ public class EnemyTests : GameTest {
 		Assert.True(bar.GetComponent<SpriteRenderer>().enabled);
 		Press("Action", 0.4f);
 		Assert.Equal(1 / 3f, bar.localScale.x, 3);
+		EnemiesHealthBar bar25 = ((GameObject)Object.Instantiate(Resources.Load("HealthBar"))).GetComponent<EnemiesHealthBar>();
+		bar25.health = 25;
+		Run(0.1f);
+		bar25.DecreaseHealtBar();
+		Assert.Equal(0.6f, bar25.redBar.localScale.x, 3);
 		Press("Action", 0.4f);
 		Assert.Null(Find("Skeleton"));
 		int lives = Game.lifeCount;

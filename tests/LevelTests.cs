@@ -78,6 +78,16 @@ public class LevelTests : GameTest {
 	}
 
 	[Fact]
+	public void Move_ARisingPlatformGoesUpInPlaceWhenPIsPressed() {
+		Load();
+		MovingPlatform platform = Find("MovingPlatform").GetComponent<MovingPlatform>();
+		platform.IsGoingUp = true;
+		EngineHost.PressKey(KeyCode.P);
+		Run(0.1f);
+		Assert.Equal(new Vector3(215, 20, 0), platform.transform.position);
+	}
+
+	[Fact]
 	public void Move_JumpPadLaunchesAndMudSlowsAndIceSlides() {
 		Load();
 		At(35);

@@ -22,6 +22,7 @@ namespace UnityEngine {
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+		public static bool Approximately(float a, float b) { return Abs(a - b) <= 1e-6f * Max(1, Max(Abs(a), Abs(b))); }
 	}
 
 	public static class Random {

@@ -7,7 +7,12 @@ namespace UnityEngine {
 		internal static readonly string[] table = new string[32];
 		static LayerMask() { table[0] = "Default"; table[1] = "TransparentFX"; table[2] = "Ignore Raycast"; table[4] = "Water"; }
 		public int value;
-		public static int NameToLayer(string layerName) { return Array.IndexOf(table, layerName); }
+		// As in Unity, a component's constructor (its field initializers) may not look a layer up: that is logged as an error.
+		public static int NameToLayer(string layerName) {
+			if (Array.Exists(new System.Diagnostics.StackTrace().GetFrames(), f => f.GetMethod() is System.Reflection.ConstructorInfo c && typeof(Component).IsAssignableFrom(c.DeclaringType)))
+				Debug.LogError("LayerMask.NameToLayer(\"" + layerName + "\") in a component's constructor; only Awake or Start may call it");
+			return Array.IndexOf(table, layerName);
+		}
 		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 	}
