@@ -35,7 +35,6 @@ public class PlayMainTheme : MonoBehaviour {
 			GetAudioSource ();
 	}
 	void Start () {
-		_levelPrefixName = UnitySingleton<GameManager>.Instance.levelPrefixName;
 		GetAudioSource();
 	}
 	/// <summary>

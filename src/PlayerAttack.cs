@@ -181,7 +181,6 @@ public class PlayerAttack : MonoBehaviour {
 				yield return new WaitForSeconds(0.01f);
 			}
 		}	
-		_hittedObjectsCopy.Clear();
 	}
 
 	/// <summary>

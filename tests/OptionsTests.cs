@@ -50,8 +50,8 @@ public class OptionsTests : MenuTest {
 		// Off and on again while the button's sound still plays: every sound comes back to full volume.
 		EngineHost.Tap(Find("SfxOnOffButton(Clone)"));
 		EngineHost.Tap(Find("SfxOnOffButton(Clone)"));
-		AudioSource[] playing = GameObject.FindGameObjectWithTag("SfxHolder").GetComponentsInChildren<AudioSource>();
-		Assert.Equal(3, playing.Length);
-		Assert.All(playing, s => Assert.Equal(1f, s.volume));
+		AudioSource[] sounds = GameObject.FindGameObjectWithTag("SfxHolder").GetComponentsInChildren<AudioSource>();
+		Assert.Equal(3, sounds.Length);
+		Assert.All(sounds, s => Assert.Equal(1f, s.volume));
 	}
 }
