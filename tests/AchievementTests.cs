@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 24: AchievementManager saves progress and reports it to game services only when a test signs in.
+// Achievements: AchievementManager saves progress and reports it to game services only when a test signs in.
 public class AchievementTests : ServiceTest {
 	const string Id = "Achievement_YOUR_ACHIEVEMENT_ID_";
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 25, ads: AdManager through the ad stand-ins, where nothing is ever cached.
+// Ads: AdManager through the ad stand-ins, where nothing is ever cached.
 public class AdTests : ServiceTest {
 	static int Count(string call) { return EngineHost.pluginCalls.FindAll(c => c.StartsWith(call)).Count; }
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 26, analytics: GA_EventManager's events in the GameAnalytics stand-in's queue, printed when submitted.
+// Analytics: GA_EventManager's events in the GameAnalytics stand-in's queue, printed when submitted.
 public class AnalyticsTests : ServiceTest {
 	static bool Queued(string e) { return EngineHost.analyticsEvents.Contains(e); }
 	bool Submitted(string e) { return log.ToString().Contains("GA submit: " + e + "\n"); }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 22: the three boss levels (example/BossScene.cs) and TheEnd.
+// The three boss levels (example/BossScene.cs) and TheEnd.
 public class BossTests : GameTest {
 	readonly List<string> loads = new List<string>();
 	static GameObject Find(string name) { return GameObject.Find(name); }

@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Job 20: touch controls, controller detection and the attack buttons' reveal (the keyboard's and gamepad's axes and
-// buttons drive the player in LevelTests); job 8 from the pause menu: configure the touch buttons.
+// Touch controls, controller detection and the attack buttons' reveal (the keyboard's and gamepad's axes and
+// buttons drive the player in LevelTests); from the pause menu: configure the touch buttons.
 public class ControlsTests : LevelFlowTest {
 
 	[Fact]

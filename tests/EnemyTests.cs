@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 21 in the enemies' stretch of World1_2 (layout in example/EnemyScene.cs).
+// Enemies, in the enemies' stretch of World1_2 (layout in example/EnemyScene.cs).
 public class EnemyTests : GameTest {
 	static GameManager Game { get { return GameManager.Instance; } }
 	static GameObject Find(string name) { return GameObject.Find(name); }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 11: the level's start (MasterManagerInstantiater, its managers, the score manager) and the HUD following the game.
+// The level's start (MasterManagerInstantiater, its managers, the score manager) and the HUD following the game.
 public class HudTests : LevelFlowTest {
 	static string Text(string name) { return Find(name).GetComponent<SpriteText>().Text; }
 

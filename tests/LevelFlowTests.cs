@@ -67,7 +67,7 @@ public abstract class LevelFlowTest : GameTest {
 	}
 }
 
-// Jobs 18, 19, 26 and 27: the end of a level and its score screen, pause, music and sound, the level-unlock check.
+// The end of a level and its score screen, pause, music and sound, the level-unlock check.
 public class LevelFlowTests : LevelFlowTest {
 	[Fact]
 	public void EndOfLevel_SavesAndShowsVillagersChestAndCoinsInTurn() {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 12-17 and 28 in the example's level World1_2 (layout in example/LevelScene.cs).
+// Moving, attacks, damage, pickups, doors, chest, villagers and kept progress in the level World1_2 (layout in example/LevelScene.cs).
 public class LevelTests : GameTest {
 	static GameManager Game { get { return GameManager.Instance; } }
 	static CharacterController2D Body { get { return Player.GetComponent<CharacterController2D>(); } }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 25, remove ads: IAPManager's purchase through the billing stand-in (unpaid unless a test arms one).
+// Remove ads: IAPManager's purchase through the billing stand-in (unpaid unless a test arms one).
 public class RemoveAdTests : MenuTest {
 	static string Status { get { return Find("RemoveAdProcPanel(Clone)/RemoveAdText").GetComponent<SpriteText>().Text; } }
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 23 in TimeLevel_1: the level's world with TimeLevelManager and its thirty sacks (example/EnemyScene.cs).
+// The challenge level TimeLevel_1: the level's world with TimeLevelManager and its thirty sacks (example/EnemyScene.cs).
 public class TimeLevelTests : GameTest {
 	readonly List<string> loads = new List<string>();
 	static GameObject Find(string name) { return GameObject.Find(name); }
