@@ -35,8 +35,8 @@ public class BasicAttributes : MonoBehaviour
 	public virtual void Awake()
 	{
 		_transform = transform;
-		_collider = GetComponent<BoxCollider2D>() as BoxCollider2D;
-		_sprites = transform.FindChild("_Sprites") as Transform;
+		_collider = GetComponent<BoxCollider2D>();
+		_sprites = transform.FindChild("_Sprites");
 		
 		// World half extents, e.g. a collider width of 1 at scale 2 gives halfSizeX 1.
 		halfSizeX = _collider.size.x * _transform.localScale.x * 0.5f;

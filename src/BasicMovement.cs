@@ -43,7 +43,7 @@ public class BasicMovement : BasicAttributes
 		{				
 			// Puts the collider's bottom on a platform up to 6 units below. With no hit the point
 			// is zero, which gives y = halfSizeY.
-			transform.position = new Vector3(transform.position.x, Physics2D.Raycast(transform.position, -Vector2.up, 6, (int)platformMask).point.y + halfSizeY, transform.position.z);
+			transform.position = new Vector3(transform.position.x, Physics2D.Raycast(transform.position, -Vector2.up, 6, platformMask).point.y + halfSizeY, transform.position.z);
 		}
 	}
 	
@@ -122,7 +122,7 @@ public class BasicMovement : BasicAttributes
 		{
 			// Ground height for the center, cast from the bottom edge. The extra 0.01 keeps the
 			// collider just above the surface.
-			_clampedYPos = Physics2D.Raycast(transform.position - Vector3.up * halfSizeY, -Vector2.up, 20, (int)platformMask).point.y + halfSizeY + 0.01f;
+			_clampedYPos = Physics2D.Raycast(transform.position - Vector3.up * halfSizeY, -Vector2.up, 20, platformMask).point.y + halfSizeY + 0.01f;
 			
 			_velocity.y -= gravity * Time.deltaTime;	
 		}

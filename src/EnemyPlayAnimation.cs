@@ -11,7 +11,7 @@ public class EnemyPlayAnimation : MonoBehaviour
 	
 	void Start()
 	{
-		_spriteAnimator = GetComponent<SpriteAnimator>() as SpriteAnimator;
+		_spriteAnimator = GetComponent<SpriteAnimator>();
 	}
 	
 	void MsgActivate(bool activate)

@@ -12,7 +12,7 @@ public class FreezeEnemy : MonoBehaviour {
 
 	// Layers can't be looked up in a field initializer, so the layer is set here.
 	void Awake() {
-		_enemyAndObectMask = (int)LayerMask.NameToLayer("EnemiesAndObjects");
+		_enemyAndObectMask = LayerMask.NameToLayer("EnemiesAndObjects");
 	}
 	
 	void OnTriggerEnter2D(Collider2D col) {

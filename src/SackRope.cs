@@ -8,7 +8,7 @@ public class SackRope : MonoBehaviour {
 		
 		// Casts up to 20 units; with no hit endOfDirection.y stays 0, so the rope stretches to
 		// world y 0.
-		RaycastHit2D hit = Physics2D.Raycast (transform.position, Vector2.up, 20.0f, (int)layerMask);
+		RaycastHit2D hit = Physics2D.Raycast (transform.position, Vector2.up, 20.0f, layerMask);
 		if (hit.transform != null) {
 			endOfDirection.y = hit.transform.position.y;
 		}

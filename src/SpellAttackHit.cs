@@ -11,7 +11,7 @@ public class SpellAttackHit : MonoBehaviour {
 
 	// Layers can't be looked up in a field initializer, so the layer is set here.
 	void Awake() {
-		_enemyAndObectMask = (int)LayerMask.NameToLayer("EnemiesAndObjects");
+		_enemyAndObectMask = LayerMask.NameToLayer("EnemiesAndObjects");
 	}
 	
 	void OnTriggerEnter2D(Collider2D col) {
