@@ -21,21 +21,21 @@ public class BasicMoveMultipleOffset : MonoBehaviour
     {
         // Retrieve all the siblings basicMove script
         BasicMove[] _basicMoveArray = transform.parent.GetComponentsInChildren<BasicMove>();
-        Transform[] _array = new Transform[_basicMoveArray.Length];
+        Transform[] _siblingTransforms = new Transform[_basicMoveArray.Length];
         for (int i = 0; i< _basicMoveArray.Length; i++)
         {
-            _array[i] = _basicMoveArray[i].transform;
+            _siblingTransforms[i] = _basicMoveArray[i].transform;
         }
             
         // Order the array
-        var xQuery = from go in _array
+        var xQuery = from go in _siblingTransforms
             orderby go.transform.position.x descending           
             select go; 
         var ordered = xQuery.ToList();
 
 
         BasicMove[] basicScripts = new BasicMove[_basicMoveArray.Length];
-        for (int i = 0; i < _array.Length; i++)
+        for (int i = 0; i < _siblingTransforms.Length; i++)
         {
             basicScripts[i] = ordered[i].GetComponent<BasicMove>();
             

@@ -362,10 +362,9 @@ public class Boss_2 : MonoBehaviour {
 		horizDisplacement.y = 0f;
 		float verticalDisplacement = currentToTargetDisplacement.y;
 		float horizDistance = horizDisplacement.magnitude;
-		// Despite the name this holds the flight time, not an acceleration.
-		float gravityAccel = timeToTarget;
-		float vertForce = (verticalDisplacement/gravityAccel) + 0.5f*_gravity*gravityAccel;
-		float horizForce = horizDistance/gravityAccel;
+		float flightTime = timeToTarget;
+		float vertForce = (verticalDisplacement/flightTime) + 0.5f*_gravity*flightTime;
+		float horizForce = horizDistance/flightTime;
 		Vector3 velocity = horizDisplacement.normalized;
 		velocity *= horizForce;
 		velocity.y = vertForce;

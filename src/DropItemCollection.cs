@@ -116,23 +116,23 @@ public class ItemDrop
 	public void CreateItems()
 	{
 		// All drops share one parent, which is created when no object has the tag.
-		GameObject of = GameObject.FindGameObjectWithTag("CollectiblesRoot");
+		GameObject collectiblesRoot = GameObject.FindGameObjectWithTag("CollectiblesRoot");
 		
-		if(of == null)
+		if(collectiblesRoot == null)
 		{
-			of = new GameObject("_COLLECTIBLES_ROOT");
-			of.tag = "CollectiblesRoot";
+			collectiblesRoot = new GameObject("_COLLECTIBLES_ROOT");
+			collectiblesRoot.tag = "CollectiblesRoot";
 		}
 		
 		for(int i = 0; i < dropItems.Length; i++)
 		{
 			_instantiatedItems[i] = Object.Instantiate(_itemToDrop[i], _safePosition, Quaternion.identity) as GameObject;
 			
-			_movementScript[i] = _instantiatedItems[i].GetComponentInChildren<CollectibleMovementBasic>() as CollectibleMovementBasic;
+			_movementScript[i] = _instantiatedItems[i].GetComponentInChildren<CollectibleMovementBasic>();
 			// Movement stays off while parked, so the item stays at the parking spot until it is
 			// dropped.
 			_movementScript[i].enabled = false;
-			_instantiatedItems[i].transform.parent = of.transform;
+			_instantiatedItems[i].transform.parent = collectiblesRoot.transform;
 
 		}
 	}

@@ -74,9 +74,9 @@ public class EnemyBasicMoveAutoRangedAttack : EnemyAttack
 		else
 		{
 			// instantiate the attack
-			GameObject obj = Instantiate(rangedAttackObject, _rangedAttackPoint.position, Quaternion.identity) as GameObject;
+			GameObject rangedAttack = Instantiate(rangedAttackObject, _rangedAttackPoint.position, Quaternion.identity) as GameObject;
 			// set the attack's direction according to the enemy
-			obj.GetComponent<RangedAttackObject>().direction = Mathf.FloorToInt(_direction);
+			rangedAttack.GetComponent<RangedAttackObject>().direction = _direction;
 		}
 	}
 

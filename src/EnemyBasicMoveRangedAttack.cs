@@ -135,9 +135,9 @@ public class EnemyBasicMoveRangedAttack : EnemyAttack
 		else
 		{
 			// instantiate the attack
-			GameObject obj = Instantiate(rangedAttackObject, _rangedAttackPoint.position, Quaternion.identity) as GameObject;
+			GameObject rangedAttack = Instantiate(rangedAttackObject, _rangedAttackPoint.position, Quaternion.identity) as GameObject;
 			// set the attack's direction according to the enemy
-			obj.GetComponent<RangedAttackObject>().direction = Mathf.FloorToInt(seekDirection.x);
+			rangedAttack.GetComponent<RangedAttackObject>().direction = Mathf.FloorToInt(seekDirection.x);
 		}
 	}
 

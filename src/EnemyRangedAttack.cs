@@ -132,9 +132,9 @@ public class EnemyRangedAttack : EnemyAttack
 		else
 		{
 			// instantiate the attack
-			GameObject obj = Instantiate(rangedAttackObject, _rangedAttackPosition, Quaternion.identity) as GameObject;
+			GameObject rangedAttack = Instantiate(rangedAttackObject, _rangedAttackPosition, Quaternion.identity) as GameObject;
 			// set the attack's direction according to the enemy
-			obj.GetComponent<RangedAttackObject>().direction = _basicAttributes.direction;
+			rangedAttack.GetComponent<RangedAttackObject>().direction = _basicAttributes.direction;
 		}
 
 		_spriteAnimator.Play("Attack", false, 0);

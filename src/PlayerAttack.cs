@@ -153,8 +153,8 @@ public class PlayerAttack : MonoBehaviour {
 	}
 
 	private void SpellAttack() {
-		var obj = Instantiate(_spellAttackObject, transform.position, Quaternion.identity) as GameObject;
-		obj.GetComponent<RangedAttackObject>().direction = attackDirection;
+		var spell = Instantiate(_spellAttackObject, transform.position, Quaternion.identity) as GameObject;
+		spell.GetComponent<RangedAttackObject>().direction = attackDirection;
 	}
 
 	/// <summary>

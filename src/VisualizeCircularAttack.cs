@@ -25,8 +25,8 @@ public class VisualizeCircularAttack : EnemyVisualAttackDebug
 		}
 		
 		gameObject.name = "HitArea";
-		Shader tr = Shader.Find("Sprites/Default");
-		gameObject.renderer.material = new Material(tr);	
+		Shader shader = Shader.Find("Sprites/Default");
+		gameObject.renderer.material = new Material(shader);	
 		gameObject.renderer.material.color = _defaultColor;
 		gameObject.transform.parent = parentTransform.FindChild("_Sprites");
 		// The primitive sphere is one unit across, so it is scaled to twice the radius.

@@ -25,8 +25,8 @@ public class VisualizeLinearAttack : EnemyVisualAttackDebug
 		}
 		
 		gameObject.name = "HitArea";
-		Shader tr = Shader.Find("Sprites/Default");
-		gameObject.renderer.material = new Material(tr);	
+		Shader shader = Shader.Find("Sprites/Default");
+		gameObject.renderer.material = new Material(shader);	
 		gameObject.renderer.material.color = _defaultColor;
 		gameObject.transform.parent = parentTransform.FindChild("_Sprites");
 		
