@@ -217,9 +217,7 @@ public class EnemyAttack : MonoBehaviour
 	
 	IEnumerator CountDownTimer()
 	{
-        float _timer = attackRate;
-        yield return new WaitForSeconds(_timer);		
-        _timer = 0f;
+        yield return new WaitForSeconds(attackRate);		
 		
 		OnPostAttack();
 		enemyAttackState = EnemyAttackState.PostAttack;
@@ -250,20 +248,20 @@ public class EnemyAttack : MonoBehaviour
 	public void CreateLinearObject()
 	{
 		GameObject quad0 = GameObject.CreatePrimitive(PrimitiveType.Quad);
-		VisualizeLinearAttack vl0 = quad0.AddComponent<VisualizeLinearAttack>();
-		vl0.range = attackRange;
-		vl0.parentTransform = transform;
-		vl0.width = maxVerticalRayDistance;
+		VisualizeLinearAttack visualizer = quad0.AddComponent<VisualizeLinearAttack>();
+		visualizer.range = attackRange;
+		visualizer.parentTransform = transform;
+		visualizer.width = maxVerticalRayDistance;
 	}
 	
 	public void CreateCircularObjects()
 	{
 		GameObject sphere = GameObject.CreatePrimitive(PrimitiveType.Sphere);
-		VisualizeCircularAttack vl0 = sphere.AddComponent<VisualizeCircularAttack>();
-		vl0.range = attackRange;
-		vl0.parentTransform = transform;
+		VisualizeCircularAttack visualizer = sphere.AddComponent<VisualizeCircularAttack>();
+		visualizer.range = attackRange;
+		visualizer.parentTransform = transform;
 		// The diameter is twice the range, e.g. range 2 gives a 4-unit sphere.
-		vl0.transform.localScale = new Vector3(attackRange * 2, attackRange * 2, 0);
+		visualizer.transform.localScale = new Vector3(attackRange * 2, attackRange * 2, 0);
 	}
 	
 	virtual public void MsgActivate(bool activate)

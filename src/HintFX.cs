@@ -42,8 +42,7 @@ public class HintFX : MonoBehaviour {
     while(_canAnimate) {
 			// Offset swings between -0.25 and +0.25 units, about one cycle every 2.1 seconds.
 			_yPosition = Mathf.Sin(Time.time * 3.0f) * 0.25f;
-			Vector3 _tempPosition = _currentPosition + new Vector3(0, _yPosition, 0);
-			transform.position = _tempPosition;
+			transform.position = _currentPosition + new Vector3(0, _yPosition, 0);
 			yield return null;
 		}
 	}
