@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -8,18 +7,18 @@ public class AdventureButtonControl : MonoBehaviour
 {
 	private void OnEnable()
 	{
-		GuiManagerMainMenu.OnCallGameTypeSelection += new Action(this.Focus);
+		GuiManagerMainMenu.OnCallGameTypeSelection += this.Focus;
 	}
 
 	private void OnDisable()
 	{
-		GuiManagerMainMenu.OnCallGameTypeSelection -= new Action(this.Focus);
+		GuiManagerMainMenu.OnCallGameTypeSelection -= this.Focus;
 	}
 
 	private void Start()
 	{
-		IUIObject component = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		component.AddInputDelegate(new EZInputDelegate(this.AdventureDelegate));
+		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
+		button.AddInputDelegate(this.AdventureDelegate);
 	}
 
 	private void AdventureDelegate(ref POINTER_INFO ptr)

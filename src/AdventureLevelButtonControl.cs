@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -23,16 +22,16 @@ public class AdventureLevelButtonControl : MonoBehaviour
 
 	private void OnEnable()
 	{
-		GuiManagerMainMenu.OnCallWorld1Levels += new Action(this.FocusWorld1);
-		GuiManagerMainMenu.OnCallWorld2Levels += new Action(this.FocusWorld2);
-		GuiManagerMainMenu.OnCallWorld3Levels += new Action(this.FocusWorld3);
+		GuiManagerMainMenu.OnCallWorld1Levels += this.FocusWorld1;
+		GuiManagerMainMenu.OnCallWorld2Levels += this.FocusWorld2;
+		GuiManagerMainMenu.OnCallWorld3Levels += this.FocusWorld3;
 	}
 
 	private void OnDisable()
 	{
-		GuiManagerMainMenu.OnCallWorld1Levels -= new Action(this.FocusWorld1);
-		GuiManagerMainMenu.OnCallWorld2Levels -= new Action(this.FocusWorld2);
-		GuiManagerMainMenu.OnCallWorld3Levels -= new Action(this.FocusWorld3);
+		GuiManagerMainMenu.OnCallWorld1Levels -= this.FocusWorld1;
+		GuiManagerMainMenu.OnCallWorld2Levels -= this.FocusWorld2;
+		GuiManagerMainMenu.OnCallWorld3Levels -= this.FocusWorld3;
 	}
 
 	public void Start()
@@ -66,8 +65,8 @@ public class AdventureLevelButtonControl : MonoBehaviour
 			this.chest.enabled = true;
 		}
 		this.spriteText.Text = this.levelID.ToString();
-		IUIObject component = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		component.AddInputDelegate(new EZInputDelegate(this.LevelButtonDelegate));
+		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
+		button.AddInputDelegate(this.LevelButtonDelegate);
 	}
 
 	private void LevelButtonDelegate(ref POINTER_INFO ptr)

@@ -7,8 +7,8 @@ public class BossLevelButtonLocked : MonoBehaviour
 {
 	private void Start()
 	{
-		IUIObject component = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		component.AddInputDelegate(new EZInputDelegate(this.BossLevelLockedButtonDeleaget));
+		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
+		button.AddInputDelegate(this.BossLevelLockedButtonDeleaget);
 	}
 
 	private void BossLevelLockedButtonDeleaget(ref POINTER_INFO ptr)

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -25,22 +24,22 @@ public class CardsIconNotification : MonoBehaviour
 
 	private void OnEnable()
 	{
-		GuiManagerMainMenu.OnCallOptions += new Action(this.DisableFlashAnimation);
-		GuiManagerMainMenu.OnCallCardSelection += new Action(this.DisableFlashAnimation);
-		GuiManagerMainMenu.OnCallGameTypeSelection += new Action(this.DisableFlashAnimation);
-		GuiManagerMainMenu.OnCallOpening += new Action(this.EnableFlashAnimation);
-		CardBigControl.OnAcquiredCard += new Action<int>(this.CardAcquired);
+		GuiManagerMainMenu.OnCallOptions += this.DisableFlashAnimation;
+		GuiManagerMainMenu.OnCallCardSelection += this.DisableFlashAnimation;
+		GuiManagerMainMenu.OnCallGameTypeSelection += this.DisableFlashAnimation;
+		GuiManagerMainMenu.OnCallOpening += this.EnableFlashAnimation;
+		CardBigControl.OnAcquiredCard += this.CardAcquired;
 	}
 
 	private void OnDisable()
 	{
 		// Unsubscribing here keeps the static events from calling into a disabled or destroyed
 		// icon.
-		GuiManagerMainMenu.OnCallOptions -= new Action(this.DisableFlashAnimation);
-		GuiManagerMainMenu.OnCallCardSelection -= new Action(this.DisableFlashAnimation);
-		GuiManagerMainMenu.OnCallGameTypeSelection -= new Action(this.DisableFlashAnimation);
-		GuiManagerMainMenu.OnCallOpening -= new Action(this.EnableFlashAnimation);
-		CardBigControl.OnAcquiredCard -= new Action<int>(this.CardAcquired);
+		GuiManagerMainMenu.OnCallOptions -= this.DisableFlashAnimation;
+		GuiManagerMainMenu.OnCallCardSelection -= this.DisableFlashAnimation;
+		GuiManagerMainMenu.OnCallGameTypeSelection -= this.DisableFlashAnimation;
+		GuiManagerMainMenu.OnCallOpening -= this.EnableFlashAnimation;
+		CardBigControl.OnAcquiredCard -= this.CardAcquired;
 	}
 
 	private IEnumerator FlashNotificationIcon()

@@ -7,8 +7,8 @@ public class ChallengeButtonControl : MonoBehaviour
 {
 	private void Start()
 	{
-		IUIObject component = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		component.AddInputDelegate(new EZInputDelegate(this.ChallengeDelegate));
+		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
+		button.AddInputDelegate(this.ChallengeDelegate);
 	}
 
 	private void ChallengeDelegate(ref POINTER_INFO ptr)

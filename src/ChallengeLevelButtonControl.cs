@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -17,12 +16,12 @@ public class ChallengeLevelButtonControl : MonoBehaviour
 
 	private void OnEnable()
 	{
-		GuiManagerMainMenu.OnCallChallengeLevels += new Action(this.Focus);
+		GuiManagerMainMenu.OnCallChallengeLevels += this.Focus;
 	}
 
 	private void OnDisable()
 	{
-		GuiManagerMainMenu.OnCallChallengeLevels -= new Action(this.Focus);
+		GuiManagerMainMenu.OnCallChallengeLevels -= this.Focus;
 	}
 
 	public void Start()
@@ -40,8 +39,8 @@ public class ChallengeLevelButtonControl : MonoBehaviour
 		{
 			this.yellowButton[j].enabled = true;
 		}
-		IUIObject component = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		component.AddInputDelegate(new EZInputDelegate(this.LevelButtonDelegate));
+		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
+		button.AddInputDelegate(this.LevelButtonDelegate);
 	}
 
 	private void LevelButtonDelegate(ref POINTER_INFO ptr)

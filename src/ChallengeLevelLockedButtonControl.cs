@@ -24,8 +24,8 @@ public class ChallengeLevelLockedButtonControl : MonoBehaviour
 
 	public void Start()
 	{
-		IUIObject component = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		component.AddInputDelegate(new EZInputDelegate(this.LevelButtonDelegate));
+		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
+		button.AddInputDelegate(this.LevelButtonDelegate);
 	}
 
 	private void LevelButtonDelegate(ref POINTER_INFO ptr)

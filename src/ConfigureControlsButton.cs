@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -9,18 +8,18 @@ public class ConfigureControlsButton : MonoBehaviour
 {
 	private void OnEnable()
 	{
-		CheckForControllers.OnConnectedJoystick += new Action<bool>(this.JoystickConnected);
+		CheckForControllers.OnConnectedJoystick += this.JoystickConnected;
 	}
 
 	private void OnDisable()
 	{
-		CheckForControllers.OnConnectedJoystick -= new Action<bool>(this.JoystickConnected);
+		CheckForControllers.OnConnectedJoystick -= this.JoystickConnected;
 	}
 
 	private void Start()
 	{
-		IUIObject component = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		component.AddInputDelegate(new EZInputDelegate(this.ConfigureControlsDelegate));
+		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
+		button.AddInputDelegate(this.ConfigureControlsDelegate);
 	}
 
 	private void ConfigureControlsDelegate(ref POINTER_INFO ptr)

@@ -7,8 +7,8 @@ public class CreditsButtonControl : MonoBehaviour
 {
 	private void Start()
 	{
-		IUIObject component = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		component.AddInputDelegate(new EZInputDelegate(this.CreditsDelegate));
+		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
+		button.AddInputDelegate(this.CreditsDelegate);
 		// The handler is added before deactivation so it is in place if the object is activated
 		// later.
 		base.gameObject.SetActive(false);

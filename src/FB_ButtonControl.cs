@@ -7,8 +7,8 @@ public class FB_ButtonControl : MonoBehaviour
 {
 	private void Start()
 	{
-		IUIObject component = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		component.AddInputDelegate(new EZInputDelegate(this.FbButtonDelegate));
+		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
+		button.AddInputDelegate(this.FbButtonDelegate);
 		base.gameObject.SetActiveRecursively(false);
 	}
 

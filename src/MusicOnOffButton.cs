@@ -24,18 +24,18 @@ public class MusicOnOffButton : MonoBehaviour
 
 	private void OnEnable()
 	{
-		GuiManagerMainMenu.OnCallOptions += new Action(this.Focus);
+		GuiManagerMainMenu.OnCallOptions += this.Focus;
 	}
 
 	private void OnDisable()
 	{
-		GuiManagerMainMenu.OnCallOptions -= new Action(this.Focus);
+		GuiManagerMainMenu.OnCallOptions -= this.Focus;
 	}
 
 	private void Start()
 	{
-		IUIObject component = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		component.AddInputDelegate(new EZInputDelegate(this.OptionsDelegate));
+		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
+		button.AddInputDelegate(this.OptionsDelegate);
 	}
 
 	private void OptionsDelegate(ref POINTER_INFO ptr)

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -22,12 +21,12 @@ public class OpeningStartText : MonoBehaviour
 
 	private void OnEnable()
 	{
-		CheckForControllers.OnConnectedJoystick += new Action<bool>(this.JoystickConnected);
+		CheckForControllers.OnConnectedJoystick += this.JoystickConnected;
 	}
 
 	private void OnDisable()
 	{
-		CheckForControllers.OnConnectedJoystick -= new Action<bool>(this.JoystickConnected);
+		CheckForControllers.OnConnectedJoystick -= this.JoystickConnected;
 	}
 
 	private void JoystickConnected(bool connected)

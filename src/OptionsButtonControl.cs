@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -8,18 +7,18 @@ public class OptionsButtonControl : MonoBehaviour
 {
 	private void OnEnable()
 	{
-		GuiManagerMainMenu.OnCallOpening += new Action(this.Focus);
+		GuiManagerMainMenu.OnCallOpening += this.Focus;
 	}
 
 	private void OnDisable()
 	{
-		GuiManagerMainMenu.OnCallOpening -= new Action(this.Focus);
+		GuiManagerMainMenu.OnCallOpening -= this.Focus;
 	}
 
 	private void Start()
 	{
-		IUIObject component = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		component.AddInputDelegate(new EZInputDelegate(this.RemoveAdDelegate));
+		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
+		button.AddInputDelegate(this.RemoveAdDelegate);
 		// Focuses at start as well, since the opening event may have fired before this subscribed.
 		this.Focus();
 	}

@@ -7,8 +7,8 @@ public class ResetGameButtonControl : MonoBehaviour
 {
 	private void Start()
 	{
-		IUIObject component = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		component.AddInputDelegate(new EZInputDelegate(this.ResetGameDelegate));
+		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
+		button.AddInputDelegate(this.ResetGameDelegate);
 	}
 
 	private void ResetGameDelegate(ref POINTER_INFO ptr)

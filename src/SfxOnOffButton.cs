@@ -23,8 +23,8 @@ public class SfxOnOffButton : MonoBehaviour
 
 	private void Start()
 	{
-		IUIObject component = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		component.AddInputDelegate(new EZInputDelegate(this.OptionsDelegate));
+		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
+		button.AddInputDelegate(this.OptionsDelegate);
 	}
 
 	private void OptionsDelegate(ref POINTER_INFO ptr)

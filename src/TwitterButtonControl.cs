@@ -7,8 +7,8 @@ public class TwitterButtonControl : MonoBehaviour
 {
 	private void Start()
 	{
-		IUIObject component = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		component.AddInputDelegate(new EZInputDelegate(this.TwitterDelegate));
+		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
+		button.AddInputDelegate(this.TwitterDelegate);
 		base.gameObject.SetActive(false);
 	}
 

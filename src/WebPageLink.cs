@@ -8,8 +8,8 @@ public class WebPageLink : MonoBehaviour
 {
 	private void Start()
 	{
-		IUIObject component = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		component.AddInputDelegate(new EZInputDelegate(this.ConfigureControlsDelegate));
+		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
+		button.AddInputDelegate(this.ConfigureControlsDelegate);
 		base.gameObject.SetActive(false);
 	}
 

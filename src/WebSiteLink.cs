@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -8,18 +7,18 @@ public class WebSiteLink : MonoBehaviour
 {
 	private void OnEnable()
 	{
-		GuiManagerMainMenu.OnCallCreditsPanel += new Action(this.Focus);
+		GuiManagerMainMenu.OnCallCreditsPanel += this.Focus;
 	}
 
 	private void OnDisable()
 	{
-		GuiManagerMainMenu.OnCallCreditsPanel -= new Action(this.Focus);
+		GuiManagerMainMenu.OnCallCreditsPanel -= this.Focus;
 	}
 
 	private void Start()
 	{
-		IUIObject component = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		component.AddInputDelegate(new EZInputDelegate(this.ConfigureControlsDelegate));
+		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
+		button.AddInputDelegate(this.ConfigureControlsDelegate);
 	}
 
 	private void ConfigureControlsDelegate(ref POINTER_INFO ptr)
