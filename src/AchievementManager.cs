@@ -48,7 +48,7 @@ public class AchievementManager : MonoBehaviour {
 
 		for (int i = 0; i < 3; i++) {
 
-			if(SaveData.GetBool(GameManager.Instance.levelName.ToString() + "Achieved_" + i + "_StopwatchCount"))
+			if(SaveData.GetBool(GameManager.Instance.levelName + "Achieved_" + i + "_StopwatchCount"))
 			{
 				starCount++;
 			}
@@ -307,7 +307,7 @@ public class AchievementManager : MonoBehaviour {
 			int starCount = 0;
 			for (int i = 0; i < 3; i++)
 			{
-				if (SaveData.GetBool(GameManager.Instance.levelName.ToString() + "Achieved_" + i + "_StopwatchCount"))
+				if (SaveData.GetBool(GameManager.Instance.levelName + "Achieved_" + i + "_StopwatchCount"))
 				{
 					starCount++;
 				}

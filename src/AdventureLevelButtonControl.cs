@@ -40,15 +40,7 @@ public class AdventureLevelButtonControl : MonoBehaviour
 		{
 			// Key example: prefix "World1_", level 2, villager 0 gives
 			// "Found_World1_Level_2_Villager_0".
-			if (SaveData.GetBool(string.Concat(new object[]
-			{
-				"Found_",
-				this.levelPrefixName,
-				"Level_",
-				this.levelID,
-				"_Villager_",
-				i
-			}), false))
+			if (SaveData.GetBool("Found_" + this.levelPrefixName + "Level_" + this.levelID + "_Villager_" + i, false))
 			{
 				this._savedVillager++;
 			}

@@ -53,7 +53,6 @@ public class CardsIconNotification : MonoBehaviour
 			this._meshrenderer.enabled = true;
 			yield return new WaitForSeconds(0.35f);
 		}
-		yield break;
 	}
 
 	private void CheckNotificationState()

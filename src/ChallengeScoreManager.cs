@@ -25,8 +25,7 @@ public class ChallengeScoreManager : MonoBehaviour {
 	GameObject[] _instantiatedStopwatch = new GameObject[3];
 	
 	void Awake() {
-		Transform parent = transform;
-		ParentToSelectedObject.ParentToObjectWithTag (parent, "Managers");
+		ParentToSelectedObject.ParentToObjectWithTag (transform, "Managers");
 		
 		sfxEndOfLevel = Resources.Load("Audio/InGame/sfxChallengeEndOfLevel") as AudioClip;
 		sfxStopwatch[0] = Resources.Load("Audio/InGame/sfxStopWatch_1") as AudioClip;

@@ -999,7 +999,7 @@ public class GuiManagerMainMenu : UnitySingleton<GuiManagerMainMenu>
 
 		for (int i = 0; i < cardsBigGo.Length; i++) //inialize big cards in card buying panel
         {        
-			cardsBigGo[i] = (GameObject) Instantiate (cardsBig[i], ScreenPlacement.center, Quaternion.identity)as GameObject; //set loccation of them
+			cardsBigGo[i] = (GameObject) Instantiate (cardsBig[i], ScreenPlacement.center, Quaternion.identity); //set loccation of them
 					// Big cards are named by index, not by prefab name, so they do not follow the
 					// shuffle of the small cards.
 					cardsBigGo[i].name = "CardBig_" + i.ToString(); //set their names

@@ -44,8 +44,7 @@ public class InGameScoreManager : MonoBehaviour {
 	GameObject _instantiatedQuestionMarkSmall;
 	
 	void Awake() {
-		Transform parent = transform;
-		ParentToSelectedObject.ParentToObjectWithTag(parent, "Managers");
+		ParentToSelectedObject.ParentToObjectWithTag(transform, "Managers");
 		
 		_sfxEndOfLevel = Resources.Load("Audio/InGame/sfxEndOfLevel") as AudioClip;
 		_sfxVillagerFound = Resources.Load("Audio/InGame/sfxVillager") as AudioClip;

@@ -22,8 +22,7 @@ public class StoryTextFade : MonoBehaviour {
 
 	string[] SplittedLevelName( string levelName ){
 		char[] delimiter = new char[] { '_' };
-		string[] tempArray = levelName.Split(delimiter);
-		return tempArray;
+		return levelName.Split(delimiter);
 	}
 
 	void CallPanel( int id ) {

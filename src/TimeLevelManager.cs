@@ -43,7 +43,7 @@ public class TimeLevelManager : UnitySingleton<TimeLevelManager>
 
 	public float bestTime
 	{
-		get{ return SaveData.GetFloat(UnitySingleton<GameManager>.Instance.levelName.ToString() + "_BestTime", 0f);}
+		get{ return SaveData.GetFloat(UnitySingleton<GameManager>.Instance.levelName + "_BestTime", 0f);}
 	}
 
 	public bool[] savedAchievedStopWatch
@@ -84,7 +84,7 @@ public class TimeLevelManager : UnitySingleton<TimeLevelManager>
 		// Check if the player have reached the 3 stars
 		for(int i = 0; i < 3; i++)
 		{
-			_savedAchievedStopWatch[i] = SaveData.GetBool(UnitySingleton<GameManager>.Instance.levelName.ToString() + "Achieved_" + i.ToString() + "_StopwatchCount", false);
+			_savedAchievedStopWatch[i] = SaveData.GetBool(UnitySingleton<GameManager>.Instance.levelName + "Achieved_" + i.ToString() + "_StopwatchCount", false);
 		}
 	}
 
@@ -105,7 +105,7 @@ public class TimeLevelManager : UnitySingleton<TimeLevelManager>
 		// Update best time score.
 		if(bestTime == 0 || _defaultTime < bestTime)
 		{
-			SaveData.SetFloat(UnitySingleton<GameManager>.Instance.levelName.ToString() + "_BestTime", _defaultTime, false);
+			SaveData.SetFloat(UnitySingleton<GameManager>.Instance.levelName + "_BestTime", _defaultTime, false);
 		}
 
 		// If the level has been completed in less than 70s and not already saved, collect the gold bonus.
@@ -114,7 +114,7 @@ public class TimeLevelManager : UnitySingleton<TimeLevelManager>
 			// Save locally and remotely
 			_achievedStopWatch[0] = true;
 			_savedAchievedStopWatch[0] = true;
-			SaveData.SetBool(UnitySingleton<GameManager>.Instance.levelName.ToString() + "Achieved_0_StopwatchCount", true, true);
+			SaveData.SetBool(UnitySingleton<GameManager>.Instance.levelName + "Achieved_0_StopwatchCount", true, true);
 			UnitySingleton<GameManager>.Instance.CollectGold(_achievementReward[0]);
 		}
 
@@ -124,7 +124,7 @@ public class TimeLevelManager : UnitySingleton<TimeLevelManager>
 			// Save locally and remotely
 			_achievedStopWatch[1] = true;
 			_savedAchievedStopWatch[1] = true;
-			SaveData.SetBool(UnitySingleton<GameManager>.Instance.levelName.ToString() + "Achieved_1_StopwatchCount", true, true);
+			SaveData.SetBool(UnitySingleton<GameManager>.Instance.levelName + "Achieved_1_StopwatchCount", true, true);
 			UnitySingleton<GameManager>.Instance.CollectGold(_achievementReward[1]);
 		}
 
@@ -134,7 +134,7 @@ public class TimeLevelManager : UnitySingleton<TimeLevelManager>
 			// Save locally and remotely
 			_achievedStopWatch[2] = true;
 			_savedAchievedStopWatch[2] = true;
-			SaveData.SetBool(UnitySingleton<GameManager>.Instance.levelName.ToString() + "Achieved_2_StopwatchCount", true, true);
+			SaveData.SetBool(UnitySingleton<GameManager>.Instance.levelName + "Achieved_2_StopwatchCount", true, true);
 			UnitySingleton<GameManager>.Instance.CollectGold(_achievementReward[2]);
 		}
 
