@@ -8,10 +8,10 @@ public class AdventureLevelLockedButton : MonoBehaviour
 	private void Start()
 	{
 		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		button.AddInputDelegate(this.OptionsDelegate);
+		button.AddInputDelegate(this.LockedLevelDelegate);
 	}
 
-	private void OptionsDelegate(ref POINTER_INFO ptr)
+	private void LockedLevelDelegate(ref POINTER_INFO ptr)
 	{
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && (GuiManagerMainMenu.Instance.menuState == GuiManagerMainMenu.MenuState.World1LevelSelection || GuiManagerMainMenu.Instance.menuState == GuiManagerMainMenu.MenuState.World2LevelSelection || GuiManagerMainMenu.Instance.menuState == GuiManagerMainMenu.MenuState.World3LevelSelection))
 		{

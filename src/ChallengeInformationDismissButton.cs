@@ -22,10 +22,10 @@ public class ChallengeInformationDismissButton : MonoBehaviour
 	private void Start()
     {
         IUIObject button = (IUIObject)GetComponent(typeof(IUIObject));
-        button.AddInputDelegate(InGameCardInformationDelegate);
+        button.AddInputDelegate(DismissDelegate);
     }
 
-    private void InGameCardInformationDelegate(ref POINTER_INFO ptr)
+    private void DismissDelegate(ref POINTER_INFO ptr)
     {
         // Touch up.
         if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)

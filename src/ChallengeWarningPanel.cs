@@ -61,10 +61,10 @@ public class ChallengeWarningPanel : MonoBehaviour {
 	}
 	
 	//Brings this panel in
-	private void PanelBringInForward( int villagerCountText ){
+	private void PanelBringInForward( int neededVillagerCount ){
 		// Shows the shortfall: a level needing 50 with 30 saved reads 20; nothing stops a zero or
 		// negative count.
-		_spriteText.Text = "You need to save ''" + (villagerCountText - _currentSavedVillager) + "'' or more villagers\nto unlock this level";
+		_spriteText.Text = "You need to save ''" + (neededVillagerCount - _currentSavedVillager) + "'' or more villagers\nto unlock this level";
 		StartCoroutine( "BringInForward" );
 	}
 	

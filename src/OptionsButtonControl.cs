@@ -18,12 +18,12 @@ public class OptionsButtonControl : MonoBehaviour
 	private void Start()
 	{
 		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		button.AddInputDelegate(this.RemoveAdDelegate);
+		button.AddInputDelegate(this.OptionsDelegate);
 		// Focuses at start as well, since the opening event may have fired before this subscribed.
 		this.Focus();
 	}
 
-	private void RemoveAdDelegate(ref POINTER_INFO ptr)
+	private void OptionsDelegate(ref POINTER_INFO ptr)
 	{
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && GuiManagerMainMenu.Instance.menuState == GuiManagerMainMenu.MenuState.Opening)
 		{

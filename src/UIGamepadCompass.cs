@@ -155,17 +155,17 @@ public class UIGamepadCompass : MonoBehaviour
         // Only the parent and grandparent are searched for a compass; deeper ancestors are
         // ignored.
         isListItem = (null == gameObject.GetComponent<UIListItem>()) ? false : true;
-        var temp = gameObject.transform.parent;
-        if (temp != null)
+        var parentTransform = gameObject.transform.parent;
+        if (parentTransform != null)
         {
-            parentCompass = temp.gameObject.GetComponent<UIGamepadCompass>();
+            parentCompass = parentTransform.gameObject.GetComponent<UIGamepadCompass>();
 
             if (parentCompass == null)
             {
-                var xtemp = temp.parent;
-                if (xtemp != null)
+                var grandparentTransform = parentTransform.parent;
+                if (grandparentTransform != null)
                 {
-                    parentCompass = xtemp.gameObject.GetComponent<UIGamepadCompass>();
+                    parentCompass = grandparentTransform.gameObject.GetComponent<UIGamepadCompass>();
                 }
             }
         }

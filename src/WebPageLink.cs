@@ -9,11 +9,11 @@ public class WebPageLink : MonoBehaviour
 	private void Start()
 	{
 		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		button.AddInputDelegate(this.ConfigureControlsDelegate);
+		button.AddInputDelegate(this.WebSiteDelegate);
 		base.gameObject.SetActive(false);
 	}
 
-	private void ConfigureControlsDelegate(ref POINTER_INFO ptr)
+	private void WebSiteDelegate(ref POINTER_INFO ptr)
 	{
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && GuiManagerMainMenu.Instance.menuState == GuiManagerMainMenu.MenuState.Options)
 		{

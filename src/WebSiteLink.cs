@@ -18,10 +18,10 @@ public class WebSiteLink : MonoBehaviour
 	private void Start()
 	{
 		IUIObject button = base.GetComponent(typeof(IUIObject)) as IUIObject;
-		button.AddInputDelegate(this.ConfigureControlsDelegate);
+		button.AddInputDelegate(this.SoundtrackDelegate);
 	}
 
-	private void ConfigureControlsDelegate(ref POINTER_INFO ptr)
+	private void SoundtrackDelegate(ref POINTER_INFO ptr)
 	{
 		// This button only reacts while the credits panel is active.
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && GuiManagerMainMenu.Instance.menuState == GuiManagerMainMenu.MenuState.Credits)
