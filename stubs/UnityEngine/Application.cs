@@ -15,10 +15,10 @@ namespace UnityEngine {
 	}
 
 	public static class Time {
-		internal static double _time, _level;
+		internal static double _time, _sinceLevelLoad;
 		public static float deltaTime { get; internal set; }
 		public static float time { get { return (float)_time; } }
-		public static float timeSinceLevelLoad { get { return (float)_level; } }
+		public static float timeSinceLevelLoad { get { return (float)_sinceLevelLoad; } }
 		public static float timeScale { get; set; } = 1;
 	}
 

@@ -40,7 +40,7 @@ namespace UnityEngine {
 			frame++;
 			Time.deltaTime = frameTime * Time.timeScale;
 			Time._time += Time.deltaTime;
-			Time._level += Time.deltaTime;
+			Time._sinceLevelLoad += Time.deltaTime;
 			_real += frameTime;
 			Action[] acts = nextFrame.ToArray();
 			nextFrame.Clear();
@@ -105,7 +105,7 @@ namespace UnityEngine {
 			foreach (GameObject g in objects.ToArray()) if (!g._dead && g._tr._parent == null && !g._keep) Kill(g);
 			destroyQueue.RemoveAll(d => d.o._dead);
 			Application.loadedLevelName = name;
-			Time._level = 0;
+			Time._sinceLevelLoad = 0;
 			onSceneLoading?.Invoke(name);
 			BuildScene(() => sceneLoader?.Invoke(name));
 			SendToAll("OnLevelWasLoaded", 0);
@@ -150,7 +150,7 @@ namespace UnityEngine {
 			Input._axes.Clear(); Input._down.Clear(); Input._touches = new Touch[0];
 			joystickNames = new string[0];
 			mousePosition = Vector3.zero;
-			Time._time = Time._level = _real = 0;
+			Time._time = Time._sinceLevelLoad = _real = 0;
 			Time.deltaTime = 0;
 			Time.timeScale = 1;
 			frame = _building = 0;
