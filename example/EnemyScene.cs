@@ -192,7 +192,7 @@ public static partial class Scenes {
 	// An enemy as its prefab would be: a trigger on EnemiesAndObjects, "_Sprites", its clips (melee attack clips send
 	// MsgOnEnemyAttack on frame 2), EnemyHealth with a drop and a health bar, contact damage, woken by the player within
 	// an area of the given width around it.
-	static GameObject Foe(string name, float x, float y, float w, float h, int health, int area, params string[] clips) {
+	static GameObject Foe(string name, float x, float y, float w, float h, int health, int areaWidth, params string[] clips) {
 		GameObject g = Go(name, _foes, x, y);
 		g.layer = Objects;
 		Box(g, w, h, true);
@@ -206,7 +206,7 @@ public static partial class Scenes {
 		e.dieSoundFx = Sfx("EnemyDie");
 		g.AddComponent<BasicHitTrigger>();
 		ActivateByPlayer p = g.AddComponent<ActivateByPlayer>();
-		p.width = area;
+		p.width = areaWidth;
 		p.height = 8;
 		p.activationAreaObject = _area;
 		return g;

@@ -1,4 +1,4 @@
-// The level scenes (WorldN_k; TimeLevel_N later), one builder from the scene's name: the player prefab, the world,
+// The level scenes (WorldN_k and TimeLevel_N), one builder from the scene's name: the player prefab, the world,
 // pickups, doors, chest, cages, with blank art; the managers, GUI and tutorials come from LevelManagersScene.cs.
 // Layout (ground top at y 0): spikes x 0, life 2.5, spawn 5, coins 7-8, mana 9.5, key 11, ledge 12-15 (top 2),
 // wall 21-24 (top 4, double jump), one-way platform 28-32 (top 2), jump pad 36-38, mud 42-50, ice 50-60, box 62,
