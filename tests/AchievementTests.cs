@@ -3,10 +3,10 @@ using Xunit;
 
 // Achievements: AchievementManager saves progress and reports it to game services only when a test signs in.
 public class AchievementTests : ServiceTest {
-	const string Id = "Achievement_YOUR_ACHIEVEMENT_ID_";
+	const string KeyPrefix = "Achievement_YOUR_ACHIEVEMENT_ID_";
 
-	static int Count(string id) { return SaveData.GetInt(Id + id + "_Count"); }
-	static bool Complete(string id) { return SaveData.GetBool(Id + id + "_HasComplete"); }
+	static int Count(string id) { return SaveData.GetInt(KeyPrefix + id + "_Count"); }
+	static bool Complete(string id) { return SaveData.GetBool(KeyPrefix + id + "_HasComplete"); }
 	static string[] Reports() { return EngineHost.pluginCalls.FindAll(c => c.Contains("Achievement(")).ToArray(); }
 
 	static void BuyCard(int id) {
@@ -41,13 +41,13 @@ public class AchievementTests : ServiceTest {
 		Assert.Contains("PlayGameServices.incrementAchievement(YOUR_ACHIEVEMENT_ID_VILLAGERS_ACT1, 1)", Reports());
 		Assert.Contains("PlayGameServices.incrementAchievement(YOUR_ACHIEVEMENT_ID_BREAK_BOXES, 1)", Reports());
 		Assert.Contains("PlayGameServices.unlockAchievement(YOUR_ACHIEVEMENT_ID_NO_KILLS)", Reports());
-		Assert.True(SaveData.GetBool(Id + "NO_KILLS_HasReported"));
+		Assert.True(SaveData.GetBool(KeyPrefix + "NO_KILLS_HasReported"));
 		Assert.Empty(EngineHost.errors);
 	}
 
 	[Fact]
 	public void TheFiveHundredthKillCompletesKillsAndLosesNoKillsButNothingIsReportedSignedOut() {
-		SaveData.SetInt(Id + "KILL_ENEMIES_Count", 499);
+		SaveData.SetInt(KeyPrefix + "KILL_ENEMIES_Count", 499);
 		Level();
 		At(9.5f);
 		At(245);
@@ -67,7 +67,7 @@ public class AchievementTests : ServiceTest {
 	[Fact]
 	public void TheLastCardCompletesUnreportedAndTheMenuResendsItWhenSignedIn() {
 		SaveData.SetInt("SavedGoldCount", 1500);
-		SaveData.SetInt(Id + "ALL_CARDS_Count", 9);
+		SaveData.SetInt(KeyPrefix + "ALL_CARDS_Count", 9);
 		Menu();
 		BuyCard(0);
 		Assert.True(Complete("ALL_CARDS"));
@@ -76,7 +76,7 @@ public class AchievementTests : ServiceTest {
 		EngineHost.SignInGameServices();
 		Menu();
 		Assert.Equal(new[] { "PlayGameServices.unlockAchievement(YOUR_ACHIEVEMENT_ID_ALL_CARDS)" }, Reports());
-		Assert.True(SaveData.GetBool(Id + "ALL_CARDS_HasReported"));
+		Assert.True(SaveData.GetBool(KeyPrefix + "ALL_CARDS_HasReported"));
 	}
 
 	[Fact]
